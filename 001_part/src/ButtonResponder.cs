@@ -29,7 +29,7 @@ public class ButtonResponder : ButtonListener
         respondToButtonClick();
     }
     
-    public override void respondToButtonClick() {
+    public void respondToButtonClick() {
         var _ = buttonNumber;
         if (_ == 1) {
             GamePlay.isPaused = 0;
@@ -230,7 +230,7 @@ public class ButtonResponder : ButtonListener
         }
     }
     
-    public override void giveThisCoinPack(int pack) {
+    public void giveThisCoinPack(int pack) {
         UnityEngine.PlayerPrefs.SetInt("availableCash",
             UnityEngine.PlayerPrefs.GetInt("availableCash")
                 + Monitor.inAppCoinsGiven[pack]);
@@ -248,7 +248,7 @@ public class ButtonResponder : ButtonListener
             UnityEngine.Application.LoadLevel(Monitor.prevLevelInApp);
     }
 
-    public override void giveThisGemPack(int pack) {
+    public void giveThisGemPack(int pack) {
         UnityEngine.PlayerPrefs.SetInt("availableGems",
             UnityEngine.PlayerPrefs.GetInt("availableGems")
                 + Monitor.inAppGemsGiven[pack]);
@@ -264,22 +264,22 @@ public class ButtonResponder : ButtonListener
         Monitor.isPurchasing = 2;
     }
 
-    public override void buyThisCoinPack(int pack) {
+    public void buyThisCoinPack(int pack) {
         Monitor.isPurchasing = 1;
         JCBridge.inAppRequest = pack;
     }
 
-    public override void buyThisCoinPackAndRevert(int pack) {
+    public void buyThisCoinPackAndRevert(int pack) {
         Monitor.isPurchasing = 1;
         JCBridge.inAppRequest = pack;
     }
 
-    public override void buyThisGemPack(int pack) {
+    public void buyThisGemPack(int pack) {
         Monitor.isPurchasing = 1;
         JCBridge.inAppRequest = 5 + pack;
     }
 
-    public override void buyThisGemPackAndRevert(int pack) {
+    public void buyThisGemPackAndRevert(int pack) {
         UnityEngine.PlayerPrefs.SetInt("availableGems",
             UnityEngine.PlayerPrefs.GetInt("availableGems")
                 + Monitor.inAppGemsGiven[pack]);

@@ -85,7 +85,7 @@ public class ButtonResponderBuyButton  : ButtonListener {
 	}
 
 	
-	public override void respondToButtonClick () {		
+	public void respondToButtonClick () {		
 		
 		int initialCost = PlayerPrefs.GetInt ("availableCash");
 		
@@ -215,7 +215,7 @@ public class ButtonResponderBuyButton  : ButtonListener {
 		AkSound.@delegate.playButtonSound();
 	}
 	
-	public override void checkWhetherFull () {
+	public void checkWhetherFull () {
 		// For Bars 1, 2 or 3
 		if (buttonNumber < 13 && PlayerPrefs.GetInt ("powerLevel_"+buttonNumber) == 5) {
 			disable();
@@ -254,7 +254,7 @@ public class ButtonResponderBuyButton  : ButtonListener {
 		}
 	}
 	
-	public override void disable () {
+	public void disable () {
 		isEnabled = false;
         scaleOnHold = false;
         normalColor = new Color (0.8039216f,0.8039216f,0.8039216f);
@@ -265,7 +265,7 @@ public class ButtonResponderBuyButton  : ButtonListener {
 			coinIcon.active = false;
 		}
 	}
-	public override void enable () {
+	public void enable () {
 		isEnabled = true;
         scaleOnHold = true;
         normalColor = new Color (1f,0.8823529f,0.5019608f);

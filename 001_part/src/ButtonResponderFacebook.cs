@@ -16,7 +16,7 @@ public class ButtonResponderFacebook : ButtonListener {
 		respondToButtonClick ();
 	}
 	
-	public override void respondToButtonClick () {
+	public void respondToButtonClick() {
 		if (buttonClicked == loginNormal) {	
 			FacebookInterface.loginRequest = true;
 		} else if (buttonClicked == inviteNormal) {

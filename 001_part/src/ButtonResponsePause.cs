@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections;
 
 [Serializable]
-public class ButtonResponsePause : ButtonListener {
+public partial class ButtonResponsePause : ButtonListener {
 
 	public Transform pauseAlert;
 	public Vector3 pauseAlertPosition;
@@ -24,7 +24,7 @@ public class ButtonResponsePause : ButtonListener {
 		StartCoroutine(disablePause());
 	}
 		
-	public override IEnumerator disablePause(){
+	public IEnumerator disablePause(){
 		yield return new WaitForSeconds(0.5f);
 		pauseAlert.active = false;
 	}

@@ -44,7 +44,7 @@ public class ButtonToggle : ButtonListener {
 		respondToButtonClick();
 	}	
 
-	public override void respondToButtonClick(){
+	public void respondToButtonClick(){
 		bool val = true;
 		//swap textures.
 		tempTexture = rawImageComponent.texture;

@@ -9,12 +9,12 @@ using UnityEngine.UI;
 public class ButtonListener : MonoBehaviour
 {
 	public Texture heldTexture;
-    private Texture buttonEnter;
-    private Texture buttonDown;
-    private Texture buttonHold;
-    private Texture buttonClicked;
-    private Texture buttonUp;
-    private Texture buttonExit;
+    protected Texture buttonEnter;
+    protected Texture buttonDown;
+    protected Texture buttonHold;
+    protected Texture buttonClicked;
+    protected Texture buttonUp;
+    protected Texture buttonExit;
     /// <summary>
     /// When true, the button shrinks to 80% of its start scale while held and springs back on
     /// release or exit.
@@ -35,7 +35,12 @@ public class ButtonListener : MonoBehaviour
 	private float ConstantPercentage = 5.5f;
     
     private RectTransform rectTransform;
-    private RawImage imageComponent;
+    protected RawImage rawImageComponent;
+    /// <summary>
+    /// A disabled button takes no presses; its OnUpdate still runs.
+    /// </summary>
+    protected bool isEnabled = true;
+    protected Color normalColor;
     int heldStatus;
 
     /// <summary>
@@ -68,10 +73,10 @@ public class ButtonListener : MonoBehaviour
     {
         // The RawImage texture present at start becomes the idle look used for Up, Clicked and
         // Exit. If there is no RawImage or texture, those swaps are skipped.
-        imageComponent = (RawImage)transform.GetComponent(typeof(RawImage));
-        if (imageComponent != null && imageComponent.texture != null)
+        rawImageComponent = (RawImage)transform.GetComponent(typeof(RawImage));
+        if (rawImageComponent != null && rawImageComponent.texture != null)
         {
-            buttonUp = imageComponent.texture;
+            buttonUp = rawImageComponent.texture;
             buttonClicked = buttonUp;
             buttonExit = buttonUp;
         }
@@ -113,6 +118,11 @@ public class ButtonListener : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
+        if (!isEnabled)
+        {
+            OnUpdate();
+            return;
+        }
 
         // Hit rectangle centred on the world position. This assumes a centred pivot and positions
         // in screen pixels. Example: centre (400,300) with a 300x120 box spans x 250 to 550 and y
@@ -146,7 +156,7 @@ public class ButtonListener : MonoBehaviour
 
                             if (buttonDown != null)
                             {
-                                imageComponent.texture = buttonDown;
+                                rawImageComponent.texture = buttonDown;
                             }
                         }
 
@@ -166,7 +176,7 @@ public class ButtonListener : MonoBehaviour
 
                             if (buttonEnter != null)
                             {
-                                imageComponent.texture = buttonEnter;
+                                rawImageComponent.texture = buttonEnter;
                             }
                         }
 
@@ -181,7 +191,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonUp != null)
                                 {
-                                    imageComponent.texture = buttonUp;
+                                    rawImageComponent.texture = buttonUp;
                                 }
                             }
 
@@ -203,7 +213,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonClicked != null)
                                 {
-                                    imageComponent.texture = buttonClicked;
+                                    rawImageComponent.texture = buttonClicked;
                                 }
                             }
                         }
@@ -219,7 +229,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonUp != null)
                                 {
-                                    imageComponent.texture = buttonUp;
+                                    rawImageComponent.texture = buttonUp;
                                 }
                             }
 
@@ -238,7 +248,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonClicked != null)
                                 {
-                                    imageComponent.texture = buttonClicked;
+                                    rawImageComponent.texture = buttonClicked;
 
                                 }
                             }
@@ -276,7 +286,7 @@ public class ButtonListener : MonoBehaviour
 
                             if (buttonDown != null)
                             {
-                                imageComponent.texture = buttonDown;
+                                rawImageComponent.texture = buttonDown;
                             }
                         }
 
@@ -293,7 +303,7 @@ public class ButtonListener : MonoBehaviour
 
                             if (buttonEnter != null)
                             {
-                                imageComponent.texture = buttonEnter;
+                                rawImageComponent.texture = buttonEnter;
                             }
                         }
 
@@ -306,7 +316,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonUp != null)
                                 {
-                                    imageComponent.texture = buttonUp;
+                                    rawImageComponent.texture = buttonUp;
                                 }
                             }
 
@@ -325,7 +335,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonClicked != null)
                                 {
-                                    imageComponent.texture = buttonClicked;
+                                    rawImageComponent.texture = buttonClicked;
                                 }
                             }
                         }
@@ -339,7 +349,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonUp != null)
                                 {
-                                    imageComponent.texture = buttonUp;
+                                    rawImageComponent.texture = buttonUp;
                                 }
                             }
 
@@ -358,7 +368,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonClicked != null)
                                 {
-                                    imageComponent.texture = buttonClicked;
+                                    rawImageComponent.texture = buttonClicked;
 
                                 }
                             }
@@ -391,7 +401,7 @@ public class ButtonListener : MonoBehaviour
 
                             if (buttonDown != null)
                             {
-                                imageComponent.texture = buttonDown;
+                                rawImageComponent.texture = buttonDown;
                             }
                         }
 
@@ -408,7 +418,7 @@ public class ButtonListener : MonoBehaviour
 
                             if (buttonEnter != null)
                             {
-                                imageComponent.texture = buttonEnter;
+                                rawImageComponent.texture = buttonEnter;
                             }
                         }
 
@@ -421,7 +431,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonUp != null)
                                 {
-                                    imageComponent.texture = buttonUp;
+                                    rawImageComponent.texture = buttonUp;
                                 }
                             }
 
@@ -440,7 +450,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonClicked != null)
                                 {
-                                    imageComponent.texture = buttonClicked;
+                                    rawImageComponent.texture = buttonClicked;
                                 }
                             }
                         }
@@ -454,7 +464,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonUp != null)
                                 {
-                                    imageComponent.texture = buttonUp;
+                                    rawImageComponent.texture = buttonUp;
                                 }
                             }
 
@@ -473,7 +483,7 @@ public class ButtonListener : MonoBehaviour
 
                                 if (buttonClicked != null)
                                 {
-                                    imageComponent.texture = buttonClicked;
+                                    rawImageComponent.texture = buttonClicked;
 
                                 }
                             }
@@ -512,7 +522,7 @@ public class ButtonListener : MonoBehaviour
 
                         if (buttonDown != null)
                         {
-                            imageComponent.texture = buttonDown;
+                            rawImageComponent.texture = buttonDown;
                         }
                     }
                 }
@@ -528,7 +538,7 @@ public class ButtonListener : MonoBehaviour
 
                         if (buttonUp != null)
                         {
-                            imageComponent.texture = buttonUp;
+                            rawImageComponent.texture = buttonUp;
                         }
                     }
 
@@ -549,7 +559,7 @@ public class ButtonListener : MonoBehaviour
 
                         if (buttonClicked != null)
                         {
-                            imageComponent.texture = buttonClicked;
+                            rawImageComponent.texture = buttonClicked;
                         }
                     }
 
@@ -570,7 +580,7 @@ public class ButtonListener : MonoBehaviour
 
                         if (buttonEnter != null)
                         {
-                            imageComponent.texture = buttonEnter;
+                            rawImageComponent.texture = buttonEnter;
                         }
                     }
 
@@ -627,7 +637,7 @@ public class ButtonListener : MonoBehaviour
 
                 if (buttonExit != null)
                 {
-                    imageComponent.texture = buttonExit;
+                    rawImageComponent.texture = buttonExit;
                 }
             }
 
@@ -643,7 +653,7 @@ public class ButtonListener : MonoBehaviour
 
             if (buttonHold != null)
             {
-                imageComponent.texture = buttonHold;
+                rawImageComponent.texture = buttonHold;
             }
         }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Logs each button event to the console, which makes it easy to trace the order in which hooks
 /// fire.
 /// </summary>
-public class ButtonResponsePause : ButtonListener
+public partial class ButtonResponsePause : ButtonListener
 {
 
     public override void OnAwake()
@@ -13,11 +13,6 @@ public class ButtonResponsePause : ButtonListener
     }
 
 
-
-    public override void OnStart()
-    {
-        
-    }
 
     public override void OnUpdate()
     {
@@ -47,10 +42,5 @@ public class ButtonResponsePause : ButtonListener
     public override void OnButtonHold()
     {
         print("OnButtonHold");
-    }
-
-    public override void OnButtonClicked()
-    {
-        print("OnButtonClicked");
     }
 }

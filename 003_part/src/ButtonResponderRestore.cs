@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Maps a click to an action chosen in the inspector by buttonNumber.
 /// </summary>
-public class ButtonResponder : ButtonListener
+public class ButtonResponderRestore : ButtonListener
 {
     public int buttonNumber = 0;
     public override void OnButtonClicked()
