@@ -107,7 +107,7 @@ public static class Host
         var t = o.transform;
         var lines = new System.Collections.Generic.List<string>
         {
-            o.name + ": active=" + o.activeInHierarchy + " position=" + t.position + " scale=" + t.localScale +
+            o.name + ": active=" + o.activeInHierarchy + " position=" + t.position + " rotation=" + t.eulerAngles + " scale=" + t.localScale +
             (t is RectTransform r ? " size=" + r.sizeDelta : "")
         };
         foreach (var c in o.GetComponents(typeof(Component)))
@@ -122,6 +122,9 @@ public static class Host
                 case Renderer x: lines.Add("  Renderer enabled=" + x.enabled + " texture=" + x.material.mainTexture + " color=" + x.material.color); break;
                 case AudioSource x: lines.Add("  AudioSource playing=" + x.isPlaying + " clip=" + x.clip + " volume=" + x.volume.ToString(C)); break;
                 case Camera x: lines.Add("  Camera fieldOfView=" + x.fieldOfView.ToString("F1", C)); break;
+                case UnityEngine.Animation x: lines.Add("  Animation playing=" + (x.playing ?? "none")); break;
+                case ParticleSystem x: lines.Add("  ParticleSystem playing=" + x.isPlaying + " paused=" + x.isPaused); break;
+                case iTween x: lines.Add("  iTween " + x.Describe()); break;
                 case MonoBehaviour x:
                     var fields = x.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                         .Where(f => f.DeclaringType.Assembly != typeof(MonoBehaviour).Assembly || x is iTween);

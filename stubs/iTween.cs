@@ -13,12 +13,16 @@ public class iTween : MonoBehaviour
 
     string kind;
     Hashtable args;
-    float time, delay, elapsed;
+    float time, delay;
+    double elapsed;
     bool begun, paused;
     EaseType ease;
     Vector3 from, to;
     Vector3 shakeOrigin;
     float[] fromAlphas;
+
+    /// <summary>What the tween does, for the host's listings.</summary>
+    public string Describe() => kind + (begun ? " to " + (kind == "fade" ? from.x.ToString() : to.ToString()) : " waiting") + (paused ? " (paused)" : "");
 
     public static Hashtable Hash(params object[] args)
     {
@@ -70,7 +74,7 @@ public class iTween : MonoBehaviour
         elapsed += Time.deltaTime;
         if (elapsed + 1e-6f < delay) return;
         if (!begun) Begin();
-        float t = time <= 0 ? 1 : Mathf.Clamp01((elapsed - delay) / time);
+        float t = time <= 0 ? 1 : Mathf.Clamp01((float)((elapsed - delay) / time));
         Apply(t >= 1 ? 1 : Ease(ease, t), t >= 1);
         if (t < 1) return;
         Remove();

@@ -18,6 +18,7 @@ public static partial class Scenes
         Engine.RegisterScene("InAppAlert", InAppAlert);
         Engine.RegisterScene("Settings", Settings);
         Engine.RegisterScene("Stats", Stats);
+        Engine.RegisterScene("Effects", Effects);
     }
 
     static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
