@@ -13,9 +13,10 @@ public static class Host
     static readonly CultureInfo C = CultureInfo.InvariantCulture;
 
     /// <summary>A fresh player: no objects, the prefs file read, the scenes registered, the first scene loaded.</summary>
-    public static void Start(string scene, string prefsFile)
+    public static void Start(string scene, string prefsFile, int seed = 0)
     {
         Engine.Reset();
+        UnityEngine.Random.InitState(seed);
         PlayerPrefs.Load(prefsFile);
         Scenes.RegisterAll();
         Engine.LoadLevelNow(scene);
@@ -34,11 +35,11 @@ public static class Host
                 case "axis": Input.SetAxis(words[1], F(words[2])); break;
                 case "button": Input.SetButton(words[1], words[2] == "down"); break;
                 case "mouse": Engine.mouseOver = null; Input.mousePosition = new Vector3(F(words[1]), F(words[2]), 0); break;
-                case "click": Click(Named(words[1])); break;
-                case "drag": Drag(Named(words[1]), F(words[2]), F(words[3])); break;
+                case "click": Click(Named(string.Join(" ", words.Skip(1)))); break;
+                case "drag": Drag(Named(string.Join(" ", words.Skip(1).SkipLast(2))), F(words[^2]), F(words[^1])); break;
                 case "touch": Input.SetTouch(int.Parse(words[1]), new Vector2(F(words[2]), F(words[3])), Enum.Parse<TouchPhase>(words[4])); break;
                 case "tilt": Input.acceleration = new Vector3(F(words[1]), F(words[2]), F(words[3])); break;
-                case "show": Console.WriteLine(Show(Named(words[1]))); break;
+                case "show": Console.WriteLine(Show(Named(string.Join(" ", words.Skip(1))))); break;
                 case "scene":
                     Console.WriteLine("scene " + Application.loadedLevelName + ": " +
                         string.Join(", ", Engine.SceneObjects.Where(o => o.transform.parent == null && o.activeInHierarchy).Select(o => o.name)));

@@ -8,6 +8,7 @@ public static class Program
     public static int Main(string[] args)
     {
         string scene = "MainScreen", prefs = null;
+        int seed = 0;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             string value = args[i + 1];
@@ -21,11 +22,11 @@ public static class Program
                     Screen.height = int.Parse(size[1]);
                     break;
                 case "--platform": Application.platform = Enum.Parse<RuntimePlatform>(value); break;
-                case "--seed": UnityEngine.Random.InitState(int.Parse(value)); break;
+                case "--seed": seed = int.Parse(value); break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }
-        Host.Start(scene, prefs);
+        Host.Start(scene, prefs, seed);
         string line;
         while ((line = Console.ReadLine()) != null)
             Host.Run(line);

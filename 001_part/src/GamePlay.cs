@@ -1014,6 +1014,7 @@ public class GamePlay : MonoBehaviour
     {
         print("displayStats...");
         gameOver = 2;
+        AkBarScaler.@delegate.disableTimer();
 
         if (distanceInMiles > PlayerPrefs.GetInt("bestDistance"))
             PlayerPrefs.SetInt("bestDistance", UnityBuiltins.parseInt(distanceInMiles));

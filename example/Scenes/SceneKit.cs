@@ -19,6 +19,7 @@ public static partial class Scenes
         Engine.RegisterScene("Settings", Settings);
         Engine.RegisterScene("Stats", Stats);
         Engine.RegisterScene("Effects", Effects);
+        Engine.RegisterScene("GamePlay", GamePlay);
     }
 
     static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
