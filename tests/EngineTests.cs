@@ -19,7 +19,7 @@ public class EngineTests
     [Fact]
     public void AwakeRunsAtLoadStartOnTheFirstFrameAndButtonsLoadScenes()
     {
-        Host.Start("MainScreen", null);
+        Player.Start("MainScreen", null);
         // Monitor's Awake has run (prices set) but not its Start (no first-run defaults yet).
         Assert.Equal(1000, Monitor.upgradePrice[1]);
         Assert.Equal(0, PlayerPrefs.GetInt("aaaa"));
@@ -41,7 +41,7 @@ public class EngineTests
     [Fact]
     public void AnUnknownSceneIsLoggedAndNothingChanges()
     {
-        Host.Start("Stats", null);
+        Player.Start("Stats", null);
         string log = EngineTests.Capture(() => { Application.LoadLevel("Nowhere"); Host.Frames(1); });
         Assert.Contains("Scene 'Nowhere' couldn't be loaded", log);
         Assert.Equal("Stats", Application.loadedLevelName);
@@ -53,7 +53,7 @@ public class EngineTests
         string file = Path.GetTempFileName();
         try
         {
-            Host.Start("MainScreen", file);
+            Player.Start("MainScreen", file);
             Host.Frames(1);
             // The 50th Fire2 press in the top-right corner sets 5000 gems.
             Input.mousePosition = new Vector3(1000, 750, 0);
@@ -62,7 +62,7 @@ public class EngineTests
                 Input.SetButton("Fire2", true); Host.Frames(1);
                 Input.SetButton("Fire2", false); Host.Frames(1);
             }
-            Host.Start("MainScreen", file);
+            Player.Start("MainScreen", file);
             Host.Frames(1);
             Assert.Equal(5000, Monitor.availableGems);
         }

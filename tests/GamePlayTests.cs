@@ -8,7 +8,7 @@ public class GamePlayTests
     /// <summary>From plane selection (which writes the planes' stats) into a flight, the first-run instructions already seen.</summary>
     internal static void Fly()
     {
-        Host.Start("VehicleSelection", null);
+        Player.Start("VehicleSelection", null);
         Host.Frames(1);
         foreach (var seen in new[] { "tiltInstruction", "obstaclesInstruction", "coinsInstruction", "fuelsInstruction", "powersInstruction", "shootInstruction" })
             PlayerPrefs.SetInt(seen, 1);

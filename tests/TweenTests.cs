@@ -7,7 +7,7 @@ public class TweenTests
     [Fact]
     public void MoveUpDownChainsItsStepsAndEndsEachOnItsTarget()
     {
-        Host.Start("Effects", null);
+        Player.Start("Effects", null);
         var mover = Host.Named("MoveUpDown").transform;
         // dy is unset, so the first 2 s rise covers no distance; later steps use 2.5.
         Host.Frames(120);
@@ -24,7 +24,7 @@ public class TweenTests
     [Fact]
     public void PauseHoldsResumeContinuesAndStopEndsWithoutCallback()
     {
-        Host.Start("Effects", null);
+        Player.Start("Effects", null);
         var pulsing = Host.Named("iTweenPauseBehaviour").transform;
         Host.Frames(20);
         GamePlay.isPaused = 1;
@@ -47,7 +47,7 @@ public class TweenTests
     [Fact]
     public void ANewTweenOfTheSameKindReplacesTheRunningOne()
     {
-        Host.Start("Effects", null);
+        Player.Start("Effects", null);
         var plane = Host.Named("DisplayPlane1");
         Host.Frames(1);
         iTween.MoveTo(plane, iTween.Hash("position", new Vector3(3, 0, 0), "time", 0.5f, "easetype", iTween.EaseType.linear));
