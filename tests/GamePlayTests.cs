@@ -85,10 +85,10 @@ public class GamePlayTests
         game.powerEndTime = (int)(Time.time * 1000) + 10000;
         Host.Frames(1);
         int endTime = game.powerEndTime;
-        Host.Click(Host.Named("Pause"));
+        string log = EngineTests.Capture(() => { Host.Click(Host.Named("Pause")); Host.Frames(1); });
         Assert.Equal(1, GamePlay.isPaused);
         Assert.True(Host.Named("PauseAlert").active);
-        Assert.True(JCBridge.interstitialLaunch);
+        Assert.Contains("Interstitial ad shown", log);
         Host.Frames(120);
         Host.Click(Host.Named("Pause"));
         Assert.Equal(0, GamePlay.isPaused);

@@ -198,7 +198,8 @@ public class ButtonResponder : ButtonListener
                 );
             }
         }
-        if (JCBridge.inAppResponse != 0) {
+        // Plane purchases (11 and 12) are left for ButtonResponderBuyButton.
+        if (JCBridge.inAppResponse != 0 && JCBridge.inAppResponse <= 10) {
             var _ = JCBridge.inAppResponse;
             if (_ == 1) {
                 giveThisCoinPack(1);

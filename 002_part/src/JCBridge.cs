@@ -42,5 +42,15 @@ public class JCBridge : MonoBehaviour {
 	public static void LaunchAdInterstitial() {
 		interstitialLaunch=true;
 	}
+
+	// Hands each pending request to the plugins on the main thread and clears it; the store's
+	// answer comes back in inAppResponse.
+	void Update() {
+		if (inAppRequest != 0) { inAppResponse = InAppStore.Purchase(inAppRequest); inAppRequest = 0; }
+		if (lbNumber != 0) { GameServices.SubmitScore(lbNumber, lbScore); lbNumber = 0; }
+		if (lbLaunch) { GameServices.ShowLeaderboards(); lbLaunch = false; }
+		if (achLaunch) { GameServices.ShowAchievements(); achLaunch = false; }
+		if (interstitialLaunch) { AdNetwork.ShowInterstitial(); interstitialLaunch = false; }
+	}
 	
 }
