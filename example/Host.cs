@@ -34,7 +34,7 @@ public static class Host
                 case "frames": Frames(int.Parse(words[1])); break;
                 case "axis": Input.SetAxis(words[1], F(words[2])); break;
                 case "button": Input.SetButton(words[1], words[2] == "down"); break;
-                case "mouse": Engine.mouseOver = null; Input.mousePosition = new Vector3(F(words[1]), F(words[2]), 0); break;
+                case "mouse": Input.mousePosition = new Vector3(F(words[1]), F(words[2]), 0); Engine.mouseOver = GuiElementAt(Input.mousePosition); break;
                 case "click": Click(Named(string.Join(" ", words.Skip(1)))); break;
                 case "drag": Drag(Named(string.Join(" ", words.Skip(1).SkipLast(2))), F(words[^2]), F(words[^1])); break;
                 case "touch": Input.SetTouch(int.Parse(words[1]), new Vector2(F(words[2]), F(words[3])), Enum.Parse<TouchPhase>(words[4])); break;
@@ -53,6 +53,11 @@ public static class Host
             Console.WriteLine("bad command: " + line.Trim() + " (" + e.Message + ")");
         }
     }
+
+    /// <summary>The front GUI element with a script under a pixel, which gets the mouse messages.</summary>
+    public static GameObject GuiElementAt(Vector2 point) =>
+        Engine.SceneObjects.Where(o => o.activeInHierarchy && o.guiTexture is GUITexture g && g.enabled && g.screenRect.Contains(point) && o.GetComponent<MonoBehaviour>() != null)
+            .OrderBy(o => o.transform.position.z).LastOrDefault();
 
     public static void Frames(int n)
     {
@@ -133,6 +138,15 @@ public static class Host
                         string.Join(", ", fields.Select(f => f.Name + "=" + Value(f.GetValue(f.IsStatic ? null : x)))));
                     break;
             }
+        }
+        for (int i = 0; i < t.childCount; i++)
+        {
+            var child = t.GetChild(i);
+            var texts = Enumerable.Range(0, child.childCount).Select(j => child.GetChild(j).GetComponent<GUIText>()).Where(g => g != null);
+            lines.Add("  child " + child.name + (child.gameObject.activeSelf ? "" : " (inactive)") +
+                (child.guiTexture is GUITexture g ? " at " + Centre(child.gameObject) : "") +
+                string.Concat(texts.Select(g => " \"" + g.text.Replace("\n", " ").Trim() + "\"")) +
+                (child.childCount > 2 ? " +medal" : ""));
         }
         return string.Join("\n", lines);
     }

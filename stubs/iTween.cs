@@ -11,6 +11,8 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, easeInSine, easeOutSine, easeInOutSine, easeInCubic, easeOutExpo, easeInBack, easeOutBack, easeOutElastic }
 
+    static long launched;
+    long serial;
     string kind;
     Hashtable args;
     float time, delay;
@@ -48,9 +50,8 @@ public class iTween : MonoBehaviour
 
     static void Launch(GameObject target, string kind, Hashtable args)
     {
-        // A new tween of the same kind replaces the running one.
-        foreach (var old in Tweens(target).Where(t => t.kind == kind)) old.Remove();
         var tween = target.AddComponent<iTween>();
+        tween.serial = ++launched;
         tween.kind = kind;
         tween.args = args;
         tween.time = Number(args, "time", 1);
@@ -88,6 +89,8 @@ public class iTween : MonoBehaviour
     void Begin()
     {
         begun = true;
+        // A new tween of the same kind replaces the running one when it starts.
+        foreach (var old in Tweens(gameObject).Where(t => t.kind == kind && t.serial < serial)) old.Remove();
         switch (kind)
         {
             case "move": from = transform.position; to = (Vector3)args["position"]; break;

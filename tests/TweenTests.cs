@@ -27,6 +27,8 @@ public class TweenTests
         Player.Start("Effects", null);
         var pulsing = Host.Named("iTweenPauseBehaviour").transform;
         Host.Frames(20);
+        // Paused during a game that is not over.
+        GamePlay.gameOver = 0;
         GamePlay.isPaused = 1;
         Host.Frames(1);
         Vector3 held = pulsing.localScale;
@@ -51,8 +53,9 @@ public class TweenTests
         var plane = Host.Named("DisplayPlane1");
         Host.Frames(1);
         iTween.MoveTo(plane, iTween.Hash("position", new Vector3(3, 0, 0), "time", 0.5f, "easetype", iTween.EaseType.linear));
+        Host.Frames(1);
         Assert.Equal(1, iTween.Count(plane));
-        Host.Frames(31);
+        Host.Frames(30);
         // The bobbing chain's callback went with the replaced tween.
         Assert.Equal(new Vector3(3, 0, 0), plane.transform.position);
         Assert.Equal(0, iTween.Count(plane));

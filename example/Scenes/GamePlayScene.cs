@@ -128,11 +128,12 @@ public static partial class Scenes
         Responder("Garage", 1, 512, 200, gameOver.transform);
         Responder("GameOverLeaderboards", 13, 664, 200, gameOver.transform);
 
-        var scrollview = GuiTexture("FacebookScrollview", 240, 20, 220, 280);
+        // Laid out for 480x320 and scaled to the screen; the rows stack from the bottom left up to the background's height.
+        var scrollview = GuiTexture("FacebookScrollview", 0, 0, 200, 320);
         Add<AudioSource>(scrollview.gameObject);
         Add<FacebookScrollingInterface>(scrollview.gameObject, f =>
         {
-            f.background = GuiTexture("FacebookBackground", 240, 20, 220, 280, scrollview.transform);
+            f.background = GuiTexture("FacebookBackground", 0, 0, 200, 300, scrollview.transform);
             f.palletTexture = Tex("pallet"); f.palletTextureLogin = Tex("palletLogin"); f.palletTextureInvite = Tex("palletInvite");
             f.photoTexture = Tex("photo"); f.medalTextures = Textures("medal", 3); f.batchHitSound = Clip("batchHit");
         });
@@ -207,6 +208,7 @@ public static partial class Scenes
         Add<FacebookLogin>(GuiTexture("FacebookLogin", 300, 320, 100, 40).gameObject);
         Add<FacebookLogout>(GuiTexture("FacebookLogout", 420, 320, 100, 40).gameObject);
         Add<FacebookInvite>(GuiTexture("FacebookInvite", 540, 320, 100, 40).gameObject);
+        Add<LocalFacebookManager>(Obj("LocalFacebookManager"));
     }
 
     /// <summary>Boss n: 1 fires rockets itself; 2 to 4 fire through FireStraight muzzles; 2 and 4 turn level towards the player.</summary>

@@ -19,6 +19,7 @@ public static partial class Scenes
             f.inviteNormal = Tex("inviteNormal"); f.inviteGlow = Tex("inviteGlow");
         });
         Responder("Logout", 32, 880, 160);
+        Add<LocalFacebookManager>(Obj("LocalFacebookManager"));
     }
 
     static void Menu()
@@ -82,6 +83,7 @@ public static partial class Scenes
         Responder("MenuButton", 2, 80, 700);
         Responder("StoreButton", 8, 944, 700);
         ResponseAlert();
+        Add<LocalFacebookManager>(Obj("LocalFacebookManager"));
     }
 
     static void Upgrades()
