@@ -44,6 +44,7 @@ public static class Host
                     Console.WriteLine("scene " + Application.loadedLevelName + ": " +
                         string.Join(", ", Engine.SceneObjects.Where(o => o.transform.parent == null && o.activeInHierarchy).Select(o => o.name)));
                     break;
+                case "set": Set(words[1], words[2]); break;
                 case "prefs": Console.WriteLine(string.Join("\n", PlayerPrefs.All.Select(p => p.Key + "=" + p.Value))); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
@@ -52,6 +53,15 @@ public static class Host
         {
             Console.WriteLine("bad command: " + line.Trim() + " (" + e.Message + ")");
         }
+    }
+
+    /// <summary>Sets a public static field of a game script (CLASS.FIELD), as the scene's own buttons would.</summary>
+    static void Set(string target, string value)
+    {
+        int dot = target.LastIndexOf('.');
+        var type = typeof(GamePlay).Assembly.GetType(target.Substring(0, dot)) ?? throw new MissingMemberException("no script " + target);
+        var field = type.GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Static) ?? throw new MissingMemberException("no static field " + target);
+        field.SetValue(null, Convert.ChangeType(value, field.FieldType, C));
     }
 
     /// <summary>The front GUI element with a script under a pixel, which gets the mouse messages.</summary>

@@ -20,6 +20,8 @@ public static partial class Scenes
         Engine.RegisterScene("Stats", Stats);
         Engine.RegisterScene("Effects", Effects);
         Engine.RegisterScene("GamePlay", GamePlay);
+        Engine.RegisterScene("Garage", Garage);
+        Engine.RegisterScene("Options", Options);
     }
 
     static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
