@@ -143,7 +143,7 @@ public static class Host
                 case iTween x: lines.Add("  iTween " + x.Describe()); break;
                 case MonoBehaviour x:
                     var fields = x.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-                        .Where(f => f.DeclaringType.Assembly != typeof(MonoBehaviour).Assembly || x is iTween);
+                        .Where(f => f.DeclaringType.Namespace?.StartsWith("UnityEngine") != true);
                     lines.Add("  " + x.GetType().Name + (x.enabled ? "" : " (disabled)") + ": " +
                         string.Join(", ", fields.Select(f => f.Name + "=" + Value(f.GetValue(f.IsStatic ? null : x)))));
                     break;

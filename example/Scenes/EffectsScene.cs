@@ -47,6 +47,7 @@ public static partial class Scenes
         var paused = Obj("iTweenPauseBehaviour", null, -10, 0, 0);
         Add<ScaleInOut>(paused);
         Add<iTweenPauseBehaviour>(paused);
+        Add<ControlsTouchesMoved>(Obj("ControlsTouchesMoved", null, 14, 0, 0));
         Add<MaterialManager>(Obj("MaterialManager"), m =>
         {
             m.treeMaterial = new Material { name = "tree" };

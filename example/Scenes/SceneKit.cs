@@ -22,6 +22,8 @@ public static partial class Scenes
         Engine.RegisterScene("GamePlay", GamePlay);
         Engine.RegisterScene("Garage", Garage);
         Engine.RegisterScene("Options", Options);
+        Engine.RegisterScene("ScrollTest", ScrollTest);
+        Engine.RegisterScene("JSUseExample", JSUseExample);
     }
 
     static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
