@@ -25,6 +25,7 @@ public static partial class Scenes
     static void Menu()
     {
         Common();
+        Add<Menu>(Obj("Menu"));
         Responder("UpgradesButton", 3, 512, 560);
         Responder("SettingsButton", 7, 512, 480);
         Responder("StatsButton", 9, 512, 400);
@@ -72,6 +73,7 @@ public static partial class Scenes
             Add<Renderer>(planes[i].gameObject, r => r.material.mainTexture = Tex("plane" + (i + 1)));
         }
         Add<PlaneSelection>(selection, p => p.planesArray = planes);
+        Add<global::VehicleSelection>(Obj("VehicleSelection"), v => v.labelPrefab = Prefab(Add<GUIText>(Obj("Label")).gameObject));
         Responder("Next", 19, 900, 384);
         Responder("Previous", 20, 124, 384);
         UpgradeRow("Strength", 13, 300, true);
