@@ -1158,7 +1158,8 @@ public class GamePlay : MonoBehaviour
     
     public virtual void continueAddingObstacle()
     {
-        if (roadChangeFlag == 3)
+        // A boss beaten before the second water road arrives (flag 2) lets the roads move on too.
+        if (roadChangeFlag == 3 || roadChangeFlag == 2)
             roadChangeFlag = 4;
     }
     
