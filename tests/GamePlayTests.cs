@@ -119,6 +119,26 @@ public class GamePlayTests
     }
 
     [Fact]
+    public void ABossComesAfterTheBossDistanceAndBeatingItMovesTheLevelOn()
+    {
+        Fly();
+        var game = GamePlay.@delegate;
+        GamePlay.distance = 17 * 0.12f;
+        Input.SetButton("Jump", true);
+        for (int i = 0; i < 4000 && game.actualCurrentLevel == 1; i++)
+        {
+            // Kept flying: this test is about the boss and the roads, not the crash.
+            game.currentHealth = game.fullHealth;
+            game.currentFuel = game.fullFuel;
+            Host.Frames(1);
+        }
+        Assert.Equal(1, game.bossesDefeated);
+        Assert.False(Host.Named("Boss1").activeSelf);
+        Assert.Equal(2, game.actualCurrentLevel);
+        Assert.Equal("roadA2", game.roadMaterial_111.mainTexture.name);
+    }
+
+    [Fact]
     public void FuelIsCappedAtAFullTank()
     {
         Fly();
