@@ -17,7 +17,6 @@ namespace Facebook
         public FBResult(string text, UnityEngine.Texture texture = null) { Text = text; Texture = texture; }
         public string Text { get; }
         public UnityEngine.Texture Texture { get; }
-        public string Error => null;
     }
 
     public delegate void InitDelegate();
