@@ -34,6 +34,25 @@ public class StoreTests
     }
 
     [Fact]
+    public void AfterAFailedPlanePurchaseALockedPlanesPlayStaysRefused()
+    {
+        Player.Start("VehicleSelection");
+        Host.Frames(2);
+        for (int i = 0; i < 4; i++) Click("Next");
+        Click("BuyPlane");
+        Assert.Equal("Purchase Unsuccessful!", Heading);
+        // Back on the owned plane while the alert shows, so the purchase disabled an enabled Play.
+        for (int i = 0; i < 4; i++) Click("Previous");
+        Click("ResponseOk");
+        for (int i = 0; i < 4; i++) Click("Next");
+        Click("PlayButton");
+        Assert.Equal("VehicleSelection", Application.loadedLevelName);
+        for (int i = 0; i < 4; i++) Click("Previous");
+        Click("PlayButton");
+        Assert.Equal("GamePlay", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void APayingStoreDeliversCoinsGemsAndPlaneFive()
     {
         InAppStore.SetPaying(true);

@@ -145,8 +145,10 @@ public class ButtonResponder : ButtonListener
             }
         }
         if (buttonNumber != 31) {
-            if (Monitor.isPurchasing == 0 && prevStatus == dt)
+            if (Monitor.isPurchasing == 0 && prevStatus == dt) {
                 isEnabled = true;
+                prevStatus = false;
+            }
             if (
                 Monitor.isPurchasing
                     != 0
