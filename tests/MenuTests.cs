@@ -65,12 +65,14 @@ public class MenuTests
         Assert.Equal(5000, Monitor.requiredCash);
         Assert.Equal("Upgrades", Monitor.prevLevelInApp);
 
-        StartWithCash("Upgrades", 25000);
+        StartWithCash("Upgrades", 60000);
         PlayerPrefs.SetInt("powerLevel_2", 4);
         Host.Frames(1);
         Click("Power2Upgrade");
         Assert.Equal(5, PlayerPrefs.GetInt("powerLevel_2"));
         Assert.Equal("Done", TextOf("Power2Price"));
+        // 35000 left covers the other five rows at 1000; the finished row leaves the count.
+        Assert.Equal("5", TextOf("AffordableUpgrades"));
     }
 
     [Fact]

@@ -105,6 +105,7 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
                 if ((UnityEngine.PlayerPrefs.GetInt("powerLevel_" + this.number, 0) == 5))
                 {
                     this.currentPrice = "Done";
+                    AkPriceUpdater.prices[this.number] = 0;
                 }
             }
             if ((this.number == 13))
@@ -159,8 +160,8 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
         {
             this.currentPrice = "" + AkPriceUpdater.possibleUpgrades;
         }
-        // Only upgrade labels that are not maxed set their price and recount, so a maxed upgrade
-        // keeps its last stored price.
+        // Only upgrade labels that are not maxed set their price and recount; a maxed upgrade's
+        // price was cleared above, so it leaves the count.
         if ((this.currentPrice != "Done") && (this.number <= 10))
         {
             AkPriceUpdater.prices[this.number] = (System.Int32)UnityScript.Lang.UnityBuiltins.parseInt(this.currentPrice);
