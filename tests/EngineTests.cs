@@ -33,6 +33,8 @@ public class EngineTests
         Host.Click(Host.Named("StatsButton"));
         Assert.Equal("Stats", Application.loadedLevelName);
         Host.Click(Host.Named("Back"));
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Host.Click(Host.Named("Back"));
         Assert.Equal("MainScreen", Application.loadedLevelName);
         // The persistent music object was kept and its copies destroyed.
         Assert.Single(Engine.SceneObjects, o => o.name == "MusicPlayingScipt");

@@ -95,7 +95,7 @@ public static partial class Scenes
             UpgradeRow("Power" + level, level, 620 - level * 80, false);
         Add<AkPriceUpdater>(Add<Text>(Ui("AffordableUpgrades", 944, 700, 40, 40)).gameObject, p => p.number = 17);
         Add<UpdatePopUp>(Ui("UpgradesBadge", 944, 700, 48, 48));
-        Responder("Back", 5, 80, 700);
+        Responder("Back", 2, 80, 700);
     }
 
     static void InAppAlert()
@@ -136,6 +136,6 @@ public static partial class Scenes
             var button = GuiTexture("Language" + i, 100 + i * 110, 100, 100, 60);
             Add<LanguageSetter>(button.gameObject, l => { l.btnNumber = number; l.border = border; });
         }
-        Responder("Back", 5, 80, 700);
+        Responder("Back", 2, 80, 700);
     }
 }

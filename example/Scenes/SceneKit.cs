@@ -93,6 +93,6 @@ public static partial class Scenes
     static void Stats()
     {
         Common();
-        Responder("Back", 5, 80, 700);
+        Responder("Back", 2, 80, 700);
     }
 }
