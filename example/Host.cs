@@ -1,4 +1,4 @@
-// The host's commands (frames, axis, button, mouse, click, drag, touch, tilt, show, scene, prefs),
+// The host's commands (frames, axis, button, mouse, click, drag, touch, tilt, show, scene, prefs, set),
 // shared by the example program and the tests.
 using System;
 using System.Collections;
@@ -49,17 +49,21 @@ public static class Host
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is MissingMemberException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is MissingMemberException || e is InvalidCastException || e is OverflowException)
         {
             Console.WriteLine("bad command: " + line.Trim() + " (" + e.Message + ")");
         }
     }
 
-    /// <summary>Sets a public static field of a game script (CLASS.FIELD), as the scene's own buttons would.</summary>
+    /// <summary>The scripts whose statics `set` reaches: buttons that no scene holds set the first two's, and
+    /// the Effects scene's motion scripts follow the last two's. The store's and Facebook's answers are not among them.</summary>
+    static readonly Type[] Settable = { typeof(VehicleDisplayRotation), typeof(Options), typeof(GamePlay), typeof(SmoothFollowCopy) };
+
+    /// <summary>Sets a public static field of one of those scripts (CLASS.FIELD), as the scene's own buttons would.</summary>
     static void Set(string target, string value)
     {
         int dot = target.LastIndexOf('.');
-        var type = typeof(GamePlay).Assembly.GetType(target.Substring(0, dot)) ?? throw new MissingMemberException("no script " + target);
+        var type = Settable.FirstOrDefault(t => t.Name == target.Substring(0, dot)) ?? throw new MissingMemberException("set does not reach " + target);
         var field = type.GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Static) ?? throw new MissingMemberException("no static field " + target);
         field.SetValue(null, Convert.ChangeType(value, field.FieldType, C));
     }
