@@ -43,6 +43,20 @@ public class GamePlayTests
         Assert.Equal(new Vector3(1, 1, 1), Host.Named("BestScore").transform.localScale);
     }
 
+    [Fact]
+    public void AFinalScoreOfZeroIsCountedOnceAndThenTheCoins()
+    {
+        Fly();
+        for (int i = 0; i < 3000 && GamePlay.gameOver == 0; i++) Host.Frames(1);
+        GamePlay.score = 0;
+        Host.Frames(200);
+        Host.Click(Host.Named("SkipContinue"));
+        Host.Frames(300);
+        Assert.Equal("0", TextOf("ScoreStat"));
+        Assert.True(GamePlay.@delegate.coinsCollected > 2);
+        Assert.Equal(GamePlay.@delegate.coinsCollected.ToString(), TextOf("CoinsStat"));
+    }
+
     /// <summary>Lifts the plane above the rows of obstacles and coins, then puts an obstacle of the given damage on it.</summary>
     static float HitWithPower(int power)
     {

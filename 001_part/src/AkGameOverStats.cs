@@ -30,7 +30,8 @@ public class AkGameOverStats : MonoBehaviour
     {
         textComponent = (Text)transform.GetComponent(typeof(Text));
         ActualScale = transform.localScale;
-        targetValue = 0;
+        // -1 marks a target not yet captured, so a final value of 0 is captured only once.
+        targetValue = -1;
         updaterNumber = 0;
 
         if (splashEffect != null)
@@ -52,11 +53,11 @@ public class AkGameOverStats : MonoBehaviour
     {
         if (GamePlay.gameOver != 0)
         {
-            // Each target is captured on the first game-over frame while it is still 0.
-            if (number == 1 && targetValue == 0)
+            // Each target is captured on the first game-over frame.
+            if (number == 1 && targetValue == -1)
                 targetValue = GamePlay.@delegate.coinsCollected;
 
-            if (number == 2 && targetValue == 0)
+            if (number == 2 && targetValue == -1)
             {
                 targetValue = (int)GamePlay.score;
                 // The score count runs first. When it ends, updaterNumber becomes number - 1,
@@ -64,7 +65,7 @@ public class AkGameOverStats : MonoBehaviour
                 updaterNumber = 2;
             }
 
-            if (number == 3 && targetValue == 0)
+            if (number == 3 && targetValue == -1)
             {
                 targetValue = GamePlay.@delegate.distanceInMiles;
                 textComponent.text = "" + targetValue + " Miles";
