@@ -153,6 +153,22 @@ public class GamePlayTests
     }
 
     [Fact]
+    public void ABossTurretFiresOneChainAfterItsWaitAlongTheLineToThePlane()
+    {
+        Fly();
+        Host.Named("Boss2").active = true;
+        Host.Frames(1);
+        // A boss being fought, while the turret's Start still waits for the plane.
+        BossManager.strength = 10;
+        string log = EngineTests.Capture(() => Host.Frames(60));
+        Assert.DoesNotContain("Exception", log);
+        var bullet = Assert.Single(Engine.SceneObjects, o => o.name == "BossBullet(Clone)").transform.position;
+        Vector3 muzzle = Host.Named("Boss2Spark").transform.position, plane = GamePlay.player.body.position;
+        Assert.True(muzzle.x > 5 && bullet.z < muzzle.z - 1);
+        Assert.Equal(muzzle.x + (bullet.z - muzzle.z) / (plane.z - muzzle.z) * (plane.x - muzzle.x), bullet.x, 1);
+    }
+
+    [Fact]
     public void FuelIsCappedAtAFullTank()
     {
         Fly();

@@ -19,7 +19,8 @@ public class FireStraight : MonoBehaviour
     
 	IEnumerator Start () 
 	{
-        status = 0;
+        // 1 while Start waits, so Update starts no shot chain before the target is set.
+        status = 1;
 		spark.active = false;
 		tempObject = new GameObject();
 		source = (AudioSource) GamePlay.@delegate.GetComponent(typeof(AudioSource));
@@ -72,7 +73,7 @@ public class FireStraight : MonoBehaviour
 			// passes through the target's line and keeps going. It divides by zero if the target
 			// and muzzle share z.
 			float newY = ((newZ - rocket.position.z)/(target.position.z - rocket.position.z)) * (target.position.y - rocket.position.y) + rocket.position.y;
-			float newX = ((newZ - rocket.position.z)/(target.position.z - rocket.position.z)) * (target.position.x + this.transform.position.x - rocket.position.x) + rocket.position.x;
+			float newX = ((newZ - rocket.position.z)/(target.position.z - rocket.position.z)) * (target.position.x - rocket.position.x) + rocket.position.x;
 
 			iTween.MoveTo(rocket.gameObject, 
 			iTween.Hash("position", new Vector3(newX, newY, newZ),
