@@ -25,6 +25,10 @@ public class FacebookTests
         Host.Frames(2);
         Assert.False(FacebookInterface.isLoggedIn);
         Assert.Equal("loginNormal", Picture("FacebookButton").name);
+        // The plane that the login earned stays owned on the next visit, logged out.
+        Application.LoadLevel("MainScreen");
+        Host.Frames(2);
+        Assert.Equal(1, PlayerPrefs.GetInt("planeStatus2"));
     }
 
     [Fact]

@@ -9,7 +9,8 @@ public class ButtonResponderFacebook : ButtonListener {
 	public Texture inviteGlow;
 	
 	public override void OnStart () {
-		PlayerPrefs.SetInt ("planeStatus"+2, 0);
+		// Keeps the plane that a login earned; a new player starts with 0.
+		PlayerPrefs.SetInt ("planeStatus"+2, PlayerPrefs.GetInt ("planeStatus"+2));
 	}
 
 	public override void OnButtonClicked () {
