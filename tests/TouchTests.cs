@@ -38,10 +38,13 @@ public class TouchTests
         {
             GamePlayTests.Fly();
             PlayerPrefs.SetInt("controls", 2);
+            // A 16:9 screen: the pads' 960x640 layout places their centres by height on y, by width on x.
+            Screen.width = 1920; Screen.height = 1080;
             Application.LoadLevel("GamePlay");
             Host.Frames(2);
             Rect pad = Host.Named("JoystickPad").GetComponent<GUITexture>().screenRect;
-            Assert.True(pad.width > 0);
+            Assert.Equal(140 * 1080 / 640f, pad.y + pad.height / 2, 3);
+            Assert.Equal(320, pad.width);
             float startX = Host.Named("Plane").transform.position.x;
             Touch(0, pad.x + pad.width / 2, pad.y + pad.height / 2, TouchPhase.Began, 1);
             Touch(0, pad.x + pad.width, pad.y + pad.height / 2, TouchPhase.Moved, 30);
@@ -52,6 +55,6 @@ public class TouchTests
             Touch(0, pad.x + pad.width, pad.y + pad.height / 2, TouchPhase.Ended, 1);
             Assert.Equal(0, Host.Named("JoystickPad").GetComponent<Joystick>().position.x);
         }
-        finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+        finally { Application.platform = RuntimePlatform.LinuxPlayer; Screen.width = 1024; Screen.height = 768; }
     }
 }

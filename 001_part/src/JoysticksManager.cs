@@ -31,10 +31,11 @@ public class JoysticksManager : MonoBehaviour {
 		
 		//placement
 		Rect inset = TextureArray[i].pixelInset;
-		// Every side uses the width factor, so shape is kept: at 1920 wide a 100x100 inset becomes
-		// 200x200.
+		// The centre's height follows the height factor, so a wider screen keeps the controls
+		// on it; all else uses the width factor, so shape is kept: at 1920 wide a 100x100 inset
+		// becomes 200x200.
 		inset.x *= wmult;
-		inset.y *= wmult;
+		inset.y = (inset.y + inset.height / 2) * hmult - inset.height * wmult / 2;
 		inset.width *= wmult;
 		inset.height *= wmult;
 		TextureArray[i].pixelInset = inset;
