@@ -36,6 +36,9 @@ public class FacebookTests
     {
         GamePlayTests.Fly();
         FacebookInterface.loginRequest = true;
+        Host.Frames(2);
+        // Eli's photo never arrived: the rows still follow the scores and friends.
+        Assert.True(LocalFacebookManager.friendImages.Remove("100006"));
         for (int i = 0; i < 3000 && GamePlay.gameOver == 0; i++) Host.Frames(1);
         Host.Frames(200);
         Host.Click(Host.Named("SkipContinue"));

@@ -93,7 +93,8 @@ public class FacebookScrollingInterface : MonoBehaviour {
 	/// </summary>
 	void CreateOnlineScrollview()
 	{	
-		totalPallets = LocalFacebookManager.friendImages.Count;				
+		// Room for every scored and friend row; trimmed to the rows built below.
+		totalPallets = LocalFacebookManager.scores.Count + LocalFacebookManager.friends.Count;
 		print("PhotosCount: "+ LocalFacebookManager.friendImages.Count);
 		
 		palletsArray = new GameObject[totalPallets];
@@ -249,6 +250,9 @@ public class FacebookScrollingInterface : MonoBehaviour {
 			palletsArray[index - 1] = pallet;
 			index++;
 		}
+		totalPallets = index - 1;
+		Array.Resize(ref palletsArray, totalPallets);
+		Array.Resize(ref friendIds, totalPallets);
 		
 		// The ends are parent y limits in viewport units. When rows run past the bottom, lowerEnd
 		// lets the list scroll up by the overflow plus one gap. For example, a last row at -240px
