@@ -41,6 +41,22 @@ public class EngineTests
     }
 
     [Fact]
+    public void AMouseReleasedOffAHeldButtonInTheSameFrameLetsTheButtonGo()
+    {
+        Player.Start("MainScreen", null);
+        Host.Frames(1);
+        var menu = Host.Named("MenuButton");
+        Input.mousePosition = Host.Centre(menu);
+        Input.SetButton("Fire1", true);
+        Host.Frames(1);
+        Input.mousePosition = new Vector3(100, 700, 0);
+        Input.SetButton("Fire1", false);
+        Host.Frames(60);
+        Assert.Equal(Vector3.one, menu.transform.localScale);
+        Assert.Equal("MainScreen", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void AnUnknownSceneIsLoggedAndNothingChanges()
     {
         Player.Start("Stats", null);

@@ -563,9 +563,10 @@ public class ButtonListener : MonoBehaviour
                         }
                     }
 
-                    // Mouse-up always ends the shared press, whether or not it happened over a
-                    // button.
+                    // Mouse-up always ends the shared press and this button's hold, whether or not
+                    // it happened over a button.
                     isSomeoneSelected = 0;
+                    isRecting = 0;
                 }
 
                 // While the mouse is held from a press, re-entering the button raises Enter and
