@@ -172,7 +172,8 @@ public class ButtonListener : MonoBehaviour
                         {
                             isRecting = 1;
 
-                            OnButtonEnter();
+                            if (isSelected == 0)
+                                OnButtonEnter();
 
                             if (buttonEnter != null)
                             {
@@ -299,7 +300,8 @@ public class ButtonListener : MonoBehaviour
                         {
                             isRecting = 1;
 
-                            OnButtonEnter();
+                            if (isSelected == 0)
+                                OnButtonEnter();
 
                             if (buttonEnter != null)
                             {
@@ -414,7 +416,8 @@ public class ButtonListener : MonoBehaviour
                         {
                             isRecting = 1;
 
-                            OnButtonEnter();
+                            if (isSelected == 0)
+                                OnButtonEnter();
 
                             if (buttonEnter != null)
                             {
