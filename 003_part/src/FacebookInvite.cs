@@ -60,4 +60,10 @@ public class FacebookInvite : MonoBehaviour
 
 		FacebookInterface.friendInviteRequest = true;
 	}
+	
+	// A release off the button ends the press too.
+	void OnMouseUp ()
+	{
+		guiTexture.pixelInset = originalPixelInset;
+	}
 }

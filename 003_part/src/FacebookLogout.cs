@@ -60,4 +60,10 @@ public class FacebookLogout : MonoBehaviour
 
 		FacebookInterface.logoutRequest = true;
 	}
+	
+	// A release off the button ends the press too.
+	void OnMouseUp ()
+	{
+		guiTexture.pixelInset = originalPixelInset;
+	}
 }
