@@ -9,15 +9,15 @@ public class TweenTests
     {
         Player.Start("Effects", null);
         var mover = Host.Named("MoveUpDown").transform;
-        // dy is unset, so the first 2 s rise covers no distance; later steps use 2.5.
+        // dy is unset, so every step, the first rise too, uses the default 2.5.
         Host.Frames(120);
-        Assert.Equal(0, mover.position.y);
+        Assert.Equal(2.5f, mover.position.y);
         Host.Frames(60);
-        Assert.InRange(mover.position.y, -2f, -0.5f);
+        Assert.InRange(mover.position.y, 0.5f, 2f);
         Host.Frames(60);
-        Assert.Equal(-2.5f, mover.position.y);
-        Host.Frames(120);
         Assert.Equal(0f, mover.position.y, 5);
+        Host.Frames(120);
+        Assert.Equal(2.5f, mover.position.y, 5);
         Assert.Equal(1, iTween.Count(mover.gameObject));
     }
 

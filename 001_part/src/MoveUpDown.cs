@@ -7,11 +7,10 @@ public class MoveUpDown : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        // The tween starts before the default dy is applied, so when dy is 0 the first rise covers
-        // no distance. Later steps use 2.5.
-        moveUp(transform);
+        // A dy left at 0 takes the default 2.5 before the first rise.
         if (dy == 0)
             dy = 2.5f;
+        moveUp(transform);
     }
     /// <summary>
     /// Each step's oncomplete starts the opposite step, which keeps the loop going. Each target is
