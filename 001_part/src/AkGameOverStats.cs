@@ -189,8 +189,10 @@ public class AkGameOverStats : MonoBehaviour
             moneyString = "" + moneyString.Substring(0, moneyString.Length - 3) + "," + moneyString.Substring(moneyString.Length - 3, 3);
         else if (moneyString.Length >= 6 && moneyString.Length < 8)
             moneyString = "" + moneyString.Substring(0, moneyString.Length - 5) + "," + moneyString.Substring(moneyString.Length - 5, 2) + "," + moneyString.Substring(moneyString.Length - 3, 3);
-        else if (moneyString.Length >= 8 && moneyString.Length <= 10)
+        else if (moneyString.Length >= 8 && moneyString.Length < 10)
             moneyString = "" + moneyString.Substring(0, moneyString.Length - 7) + "," + moneyString.Substring(moneyString.Length - 7, 2) + "," + moneyString.Substring(moneyString.Length - 5, 2) + "," + moneyString.Substring(moneyString.Length - 3, 3);
+        else if (moneyString.Length == 10)
+            moneyString = "" + moneyString.Substring(0, 1) + "," + stringIn00CommaFormat(moneyString.Substring(1));
 
         return moneyString;
     }

@@ -231,9 +231,13 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
             }
             else
             {
-                if ((moneyString.Length >= 8) && (moneyString.Length <= 10))
+                if ((moneyString.Length >= 8) && (moneyString.Length < 10))
                 {
                     moneyString = ("" + moneyString.Substring(0, moneyString.Length - 7) + "," + moneyString.Substring(moneyString.Length - 7, 2) + "," + moneyString.Substring(moneyString.Length - 5, 2) + "," + moneyString.Substring(moneyString.Length - 3, 3));
+                }
+                else if (moneyString.Length == 10)
+                {
+                    moneyString = ("" + moneyString.Substring(0, 1) + "," + this.stringIn00CommaFormat(moneyString.Substring(1)));
                 }
             }
         }
