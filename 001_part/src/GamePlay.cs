@@ -1067,6 +1067,8 @@ public class GamePlay : MonoBehaviour
                 tempObstacle.tag = "0";
                 obstacles.remove(tempObstacle);
                 Destroy(tempObstacle.gameObject);
+                // The next obstacle now stands at i.
+                continue;
             }
             i++;
         }
