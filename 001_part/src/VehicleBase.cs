@@ -15,9 +15,9 @@ public class VehicleBase : MonoBehaviour {
 	public virtual void  Update (){
 		// Decays speed by 0.01 per frame toward zero so the spin slowly comes to rest.
 		if ((speed > 0))
-			speed -= 0.01f;
+			speed = Mathf.Max (0, speed - 0.01f);
 		if ((speed < 0))
-			speed += 0.01f;
+			speed = Mathf.Min (0, speed + 0.01f);
 
 		transform.Rotate (0.0f, speed * Time.deltaTime * 100 / 1.66f, 0.0f);
 	}
