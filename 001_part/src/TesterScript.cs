@@ -9,7 +9,7 @@ public class TesterScript : MonoBehaviour {
 	public virtual void  Update (){
 		// Fires once per press, not while held.
 		if (Input.GetButtonDown ("Jump")) {
-			transform.Translate (transform.TransformDirection (-(transform.forward)));
+			transform.Translate (-(Vector3.forward));
 		}
 	}
 
