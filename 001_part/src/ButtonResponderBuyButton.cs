@@ -46,8 +46,10 @@ public class ButtonResponderBuyButton  : ButtonListener {
 			transform.position = new Vector3 (-1000,-1000,0);
 	
 		
-		if (Monitor.isPurchasing == 0 && prevStatus == IS_ENABLED)
+		if (Monitor.isPurchasing == 0 && prevStatus == IS_ENABLED) {
 			isEnabled = true;
+			prevStatus = false;
+		}
 			
 		if (Monitor.isPurchasing == 1 && isEnabled == IS_ENABLED) {
 			prevStatus = true;
