@@ -997,7 +997,7 @@ public class GamePlay : MonoBehaviour
         shadow.renderer.material.color = color;
         this.audio.PlayOneShot(blastSound);
         shakeCameraHeavy();
-        FacebookInterface.shouldUpadteScores = true;
+        FacebookInterface.shouldUpdateScores = true;
         if (UnityBuiltins.parseInt(score) > PlayerPrefs.GetInt("playerScore"))
         {
             JCBridge.SubmitScore(1, UnityBuiltins.parseInt(score));

@@ -24,7 +24,7 @@ public class FacebookInterface : MonoBehaviour {
 	public static Texture[] photos;
 	
 	
-	public static bool shouldUpadteScores;
+	public static bool shouldUpdateScores;
 	public static int currentScore;
 	
 
@@ -34,7 +34,7 @@ public class FacebookInterface : MonoBehaviour {
 		// static fields outlive this component.
 		playerScore = 0;
 		isPlaying = 0;
-		shouldUpadteScores = false;
+		shouldUpdateScores = false;
 	}
 	
 }

@@ -44,7 +44,7 @@ public class FacebookScrollingInterface : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		FacebookInterface.shouldUpadteScores = true;
+		FacebookInterface.shouldUpdateScores = true;
 		if(PlayerPrefs.GetInt("effects") != 1)
 			audio.volume = 0;
 	}

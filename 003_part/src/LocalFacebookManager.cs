@@ -59,9 +59,9 @@ public class LocalFacebookManager : MonoBehaviour
 			if (FB.IsLoggedIn)
 				FB.AppRequest("Come and fly with me!", null, null, null, null, string.Empty, "Invite Friends", null);
 		}
-		if (FacebookInterface.shouldUpadteScores && FacebookInterface.isDataLoaded)
+		if (FacebookInterface.shouldUpdateScores && FacebookInterface.isDataLoaded)
 		{
-			FacebookInterface.shouldUpadteScores = false;
+			FacebookInterface.shouldUpdateScores = false;
 			var form = new Dictionary<string, string> { { "score", "" + PlayerPrefs.GetInt("playerScore") } };
 			FB.API("/me/scores", HttpMethod.POST, result => LoadScores(), form);
 		}
