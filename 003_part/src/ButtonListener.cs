@@ -137,17 +137,16 @@ public class ButtonListener : MonoBehaviour
         {
             case RuntimePlatform.IPhonePlayer:
 
-                int number3Touchs = Input.touchCount;
-                if (number3Touchs > 0)
+                if (Input.touchCount > 0)
                 {
                     // Every active touch is tested against this button. Any touch inside it can
                     // press it, even when other fingers are down elsewhere.
                     for (int touchChecker = 0; touchChecker < Input.touchCount; touchChecker++)
                     {
-                        Touch touch3 = Input.GetTouch(touchChecker);
-                        TouchesPoint = touch3.position;
+                        Touch touch = Input.GetTouch(touchChecker);
+                        TouchesPoint = touch.position;
 
-                        if (touch3.phase == TouchPhase.Began && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)))
+                        if (touch.phase == TouchPhase.Began && rectObject.Contains(TouchesPoint))
                         {
                             isRecting = 1;
                             isSomeoneSelected = 1;
@@ -163,12 +162,12 @@ public class ButtonListener : MonoBehaviour
                         // A finger resting inside the button only keeps it held while some press
                         // is active. Without this, resting on it after sliding in from empty space
                         // would select it.
-                        if (touch3.phase == TouchPhase.Stationary && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSomeoneSelected == 1)
+                        if (touch.phase == TouchPhase.Stationary && rectObject.Contains(TouchesPoint) && isSomeoneSelected == 1)
                         {
                             isRecting = 1;
                         }
 
-                        if (touch3.phase == TouchPhase.Moved && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSomeoneSelected == 1)
+                        if (touch.phase == TouchPhase.Moved && rectObject.Contains(TouchesPoint) && isSomeoneSelected == 1)
                         {
                             isRecting = 1;
 
@@ -183,7 +182,7 @@ public class ButtonListener : MonoBehaviour
 
                         // Up is reported whenever any touch ends after this button was pressed,
                         // even if that touch is outside the button.
-                        if (touch3.phase == TouchPhase.Ended)
+                        if (touch.phase == TouchPhase.Ended)
                         {
                             if (wasSelected == 1)
                             {
@@ -199,7 +198,7 @@ public class ButtonListener : MonoBehaviour
                             // A click requires the ending touch to be inside the button and the
                             // button to still be selected. Sliding off first clears isSelected,
                             // which cancels the click.
-                            if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSelected == 1)
+                            if (rectObject.Contains(TouchesPoint) && isSelected == 1)
                             {
 
                                 isSelected = 0;
@@ -221,7 +220,7 @@ public class ButtonListener : MonoBehaviour
 
                         // A cancelled touch is handled the same way as an ended one, including
                         // firing a click when it is still inside.
-                        if (touch3.phase == TouchPhase.Canceled)
+                        if (touch.phase == TouchPhase.Canceled)
                         {
                             if (wasSelected == 1)
                             {
@@ -234,7 +233,7 @@ public class ButtonListener : MonoBehaviour
                                 }
                             }
 
-                            if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSelected == 1)
+                            if (rectObject.Contains(TouchesPoint) && isSelected == 1)
                             {
 
                                 isSelected = 0;
@@ -270,15 +269,14 @@ public class ButtonListener : MonoBehaviour
 
             // Android and WP8 use the same touch handling as iPhone.
             case RuntimePlatform.Android:
-                number3Touchs = Input.touchCount;
-                if (number3Touchs > 0)
+                if (Input.touchCount > 0)
                 {
                     for (int touchChecker = 0; touchChecker < Input.touchCount; touchChecker++)
                     {
-                        Touch touch3 = Input.GetTouch(touchChecker);
-                        TouchesPoint = touch3.position;
+                        Touch touch = Input.GetTouch(touchChecker);
+                        TouchesPoint = touch.position;
 
-                        if (touch3.phase == TouchPhase.Began && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)))
+                        if (touch.phase == TouchPhase.Began && rectObject.Contains(TouchesPoint))
                         {
                             isRecting = 1;
                             isSomeoneSelected = 1;
@@ -291,12 +289,12 @@ public class ButtonListener : MonoBehaviour
                             }
                         }
 
-                        if (touch3.phase == TouchPhase.Stationary && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSomeoneSelected == 1)
+                        if (touch.phase == TouchPhase.Stationary && rectObject.Contains(TouchesPoint) && isSomeoneSelected == 1)
                         {
                             isRecting = 1;
                         }
 
-                        if (touch3.phase == TouchPhase.Moved && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSomeoneSelected == 1)
+                        if (touch.phase == TouchPhase.Moved && rectObject.Contains(TouchesPoint) && isSomeoneSelected == 1)
                         {
                             isRecting = 1;
 
@@ -309,7 +307,7 @@ public class ButtonListener : MonoBehaviour
                             }
                         }
 
-                        if (touch3.phase == TouchPhase.Ended)
+                        if (touch.phase == TouchPhase.Ended)
                         {
                             if (wasSelected == 1)
                             {
@@ -322,7 +320,7 @@ public class ButtonListener : MonoBehaviour
                                 }
                             }
 
-                            if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSelected == 1)
+                            if (rectObject.Contains(TouchesPoint) && isSelected == 1)
                             {
 
                                 isSelected = 0;
@@ -342,7 +340,7 @@ public class ButtonListener : MonoBehaviour
                             }
                         }
 
-                        if (touch3.phase == TouchPhase.Canceled)
+                        if (touch.phase == TouchPhase.Canceled)
                         {
                             if (wasSelected == 1)
                             {
@@ -355,7 +353,7 @@ public class ButtonListener : MonoBehaviour
                                 }
                             }
 
-                            if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSelected == 1)
+                            if (rectObject.Contains(TouchesPoint) && isSelected == 1)
                             {
 
                                 isSelected = 0;
@@ -386,15 +384,14 @@ public class ButtonListener : MonoBehaviour
 
 
             case RuntimePlatform.WP8Player:
-                number3Touchs = Input.touchCount;
-                if (number3Touchs > 0)
+                if (Input.touchCount > 0)
                 {
                     for (int touchChecker = 0; touchChecker < Input.touchCount; touchChecker++)
                     {
-                        Touch touch3 = Input.GetTouch(touchChecker);
-                        TouchesPoint = touch3.position;
+                        Touch touch = Input.GetTouch(touchChecker);
+                        TouchesPoint = touch.position;
 
-                        if (touch3.phase == TouchPhase.Began && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)))
+                        if (touch.phase == TouchPhase.Began && rectObject.Contains(TouchesPoint))
                         {
                             isRecting = 1;
                             isSomeoneSelected = 1;
@@ -407,12 +404,12 @@ public class ButtonListener : MonoBehaviour
                             }
                         }
 
-                        if (touch3.phase == TouchPhase.Stationary && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSomeoneSelected == 1)
+                        if (touch.phase == TouchPhase.Stationary && rectObject.Contains(TouchesPoint) && isSomeoneSelected == 1)
                         {
                             isRecting = 1;
                         }
 
-                        if (touch3.phase == TouchPhase.Moved && rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSomeoneSelected == 1)
+                        if (touch.phase == TouchPhase.Moved && rectObject.Contains(TouchesPoint) && isSomeoneSelected == 1)
                         {
                             isRecting = 1;
 
@@ -425,7 +422,7 @@ public class ButtonListener : MonoBehaviour
                             }
                         }
 
-                        if (touch3.phase == TouchPhase.Ended)
+                        if (touch.phase == TouchPhase.Ended)
                         {
                             if (wasSelected == 1)
                             {
@@ -438,7 +435,7 @@ public class ButtonListener : MonoBehaviour
                                 }
                             }
 
-                            if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSelected == 1)
+                            if (rectObject.Contains(TouchesPoint) && isSelected == 1)
                             {
 
                                 isSelected = 0;
@@ -458,7 +455,7 @@ public class ButtonListener : MonoBehaviour
                             }
                         }
 
-                        if (touch3.phase == TouchPhase.Canceled)
+                        if (touch.phase == TouchPhase.Canceled)
                         {
                             if (wasSelected == 1)
                             {
@@ -471,7 +468,7 @@ public class ButtonListener : MonoBehaviour
                                 }
                             }
 
-                            if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSelected == 1)
+                            if (rectObject.Contains(TouchesPoint) && isSelected == 1)
                             {
 
                                 isSelected = 0;
@@ -516,7 +513,7 @@ public class ButtonListener : MonoBehaviour
                 {
                     mouseStatus = 1;
 
-                    if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)))
+                    if (rectObject.Contains(TouchesPoint))
                     {
                         isRecting = 1;
                         isSomeoneSelected = 1;
@@ -545,7 +542,7 @@ public class ButtonListener : MonoBehaviour
                         }
                     }
 
-                    if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isSelected == 1)
+                    if (rectObject.Contains(TouchesPoint) && isSelected == 1)
                     {
                         isSelected = 0;
                         // Cleared here so the selection block below does not immediately re-press
@@ -576,7 +573,7 @@ public class ButtonListener : MonoBehaviour
                 // leaving it clears the held state.
                 if (mouseStatus == 1 && isSomeoneSelected == 1)
                 {
-                    if (rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isRecting == 0)
+                    if (rectObject.Contains(TouchesPoint) && isRecting == 0)
                     {
                         isRecting = 1;
 
@@ -588,7 +585,7 @@ public class ButtonListener : MonoBehaviour
                         }
                     }
 
-                    if (!rectObject.Contains(new Vector2(TouchesPoint.x, TouchesPoint.y)) && isRecting == 1)
+                    if (!rectObject.Contains(TouchesPoint) && isRecting == 1)
                     {
                         isRecting = 0;
                     }
