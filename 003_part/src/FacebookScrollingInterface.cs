@@ -463,7 +463,7 @@ public class FacebookScrollingInterface : MonoBehaviour {
 				
 						// Child 1 is always the label. Child 2 exists only on medal rows, hence
 						// the childCount check.
-						palletsArray[i].transform.GetChild(1).guiText.fontSize = (int)((float)labelSize *buttonPressFraction);
+						palletsArray[i].transform.GetChild(1).guiText.fontSize = (int)(labelSize *buttonPressFraction);
 						
 						if(palletsArray[i].transform.childCount > 2)
 							palletsArray[i].transform.GetChild(2).guiTexture.pixelInset = new Rect(palletsArray[i].guiTexture.pixelInset.x + (getCurrentWidth + Screen.width) *85 /100 , palletsArray[i].guiTexture.pixelInset.y + (getCurrentHeight + Screen.height)*35/100, (photoWidth*60/100) - Screen.width, ((photoWidth*60/100)*1.16f) - Screen.height);
