@@ -27,9 +27,6 @@ public class AkPopUpManager : UnityEngine.MonoBehaviour
     private UnityEngine.UI.Image imageComponent;
     private UnityEngine.RectTransform rectTransform;
     private UnityEngine.Vector3 sizeDelta;
-    public AkPopUpManager()
-    {
-    }
     public virtual void Start()
     {
         this.textComponent = ((UnityEngine.UI.Text)this.messageText.GetComponent(typeof(UnityEngine.UI.Text)));

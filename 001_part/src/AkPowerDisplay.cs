@@ -27,9 +27,6 @@ public class AkPowerDisplay : UnityEngine.MonoBehaviour
     /// Time in milliseconds when the pause began; 0 means not paused.
     /// </summary>
     private System.Int32 pauseStart;
-    public AkPowerDisplay()
-    {
-    }
     public virtual void Start()
     {
         this.powerBarTransform = ((UnityEngine.RectTransform)this.powerBar);

@@ -24,9 +24,6 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
     public static System.Boolean[] shouldUpdate;
     [System.NonSerialized()]
     public static AkPriceUpdater @delegate;
-    public AkPriceUpdater()
-    {
-    }
     public virtual void Start()
     {
         AkPriceUpdater.possibleUpgrades = 0;

@@ -20,9 +20,6 @@ public class AkSound : UnityEngine.MonoBehaviour
     public static UnityEngine.AudioSource backgroungMusic;
     public UnityEngine.AudioClip buttonSound;
     public UnityEngine.AudioClip cashSpentSound;
-    public AkSound()
-    {
-    }
     public virtual void Awake()
     {
         // Set in Awake so other scripts can reach it from their Start.

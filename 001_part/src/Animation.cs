@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Animation : MonoBehaviour
 {
-    public Animation()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -33,9 +29,5 @@ public class Animation : MonoBehaviour
                 this.animation.Play("Riding");
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

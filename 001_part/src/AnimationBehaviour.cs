@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class AnimationBehaviour : MonoBehaviour
 {
-    public AnimationBehaviour()
-    {
-    }
-
     public virtual void Start()
     {
         // Slows this clip to 85% of its authored speed.
@@ -26,9 +22,5 @@ public class AnimationBehaviour : MonoBehaviour
         {
             this.animation.Play();
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -16,10 +16,6 @@ public class AnimationPlaying : MonoBehaviour
 
     public bool playerDone;
 
-    public AnimationPlaying()
-    {
-    }
-
     public virtual void Start()
     {
         this.leanLeft = this.animation["LEFT"];
@@ -58,9 +54,5 @@ public class AnimationPlaying : MonoBehaviour
         // Opposite signs mean only one lean gets a positive time at once.
         this.leanLeft.normalizedTime = -this.inputSteer;
         this.leanRight.normalizedTime = this.inputSteer;
-    }
-
-    public virtual void Main()
-    {
     }
 }

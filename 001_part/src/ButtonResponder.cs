@@ -6,8 +6,6 @@ public class ButtonResponder : ButtonListener
     public int buttonNumber;
     private bool prevStatus;
 
-    public ButtonResponder() {}
-
     public override void OnStart ()
     {
     }

@@ -15,7 +15,4 @@ public class GamePlay_InitPlane : MonoBehaviour
 		planesArray[plane - 1].active = true;
 		playerShadowMaterial.mainTexture = playerShadowTextures[plane - 1];
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -435,8 +435,4 @@ public class HelicopterMotion : MonoBehaviour
 			iTween.ShakePosition(mainCamera.gameObject, iTween.Hash("x", 0.05f, "y", 0.05f, "time", 0.2f, "easetype", iTween.EaseType.easeOutSine, "oncomplete", "shakeCameraWhenBoost", "oncompletetarget", this.gameObject));
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -31,8 +31,4 @@ public class InAppCheat : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

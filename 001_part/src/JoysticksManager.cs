@@ -77,10 +77,4 @@ public class JoysticksManager : MonoBehaviour {
 			}
 		 }
 	}
-	
-	
-	
-	public virtual void Main ()
-	{
-	}
 }

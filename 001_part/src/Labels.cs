@@ -2,12 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Has no fields and an empty Main, so adds no behaviour.
+/// No members; the class only serves as a component marker.
 /// </summary>
 [Serializable]
 public class Labels : MonoBehaviour
 {
-	public virtual void Main()
-	{
-	}
 }

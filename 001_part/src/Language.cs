@@ -201,6 +201,4 @@ public class Language : MonoBehaviour
             currentLanguage = targetLanguage;
         }
     }
-    public virtual void Main()
-    { }
 }

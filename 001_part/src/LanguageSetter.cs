@@ -80,8 +80,4 @@ public class LanguageSetter : MonoBehaviour {
 		guiTexture.pixelInset = inset;
 		Language.targetLanguage=btnNumber;
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

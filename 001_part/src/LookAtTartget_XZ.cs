@@ -30,6 +30,4 @@ public class LookAtTartget_XZ : MonoBehaviour
             transform.LookAt(lowerTarget.transform);
         }
     }
-    public virtual void Main()
-    { }
 }

@@ -30,6 +30,4 @@ public class MaterialManager : MonoBehaviour
             gameFlag = 1;
         }
     }
-    public virtual void Main()
-    { }
 }

@@ -12,6 +12,4 @@ public class Menu : MonoBehaviour
     {
 
     }
-    public virtual void Main()
-    { }
 }

@@ -77,6 +77,4 @@ public class Monitor : MonoBehaviour
     }
     public virtual void Update()
     { }
-    public virtual void Main()
-    { }
 }

@@ -24,6 +24,4 @@ public class MoveUpDown : MonoBehaviour
     {
         iTween.MoveTo(tr.gameObject, iTween.Hash("position", new Vector3(tr.position.x, tr.position.y - dy, tr.position.z), "time", 2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "moveUp", "oncompletetarget", gameObject, "oncompleteparams", tr));
     }
-    public virtual void Main()
-    { }
 }

@@ -64,6 +64,4 @@ public class MusicPlayingScipt : MonoBehaviour
 
 
     }
-    public virtual void Main()
-    { }
 }

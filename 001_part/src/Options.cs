@@ -60,7 +60,4 @@ public class Options : MonoBehaviour
     {
         checkNavigationButtons();
     }
-
-    public virtual void Main()
-    { }
 }

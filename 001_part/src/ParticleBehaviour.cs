@@ -9,10 +9,6 @@ public class ParticleBehaviour : MonoBehaviour
     /// </summary>
     private int isPaused;
 
-    public ParticleBehaviour()
-    {
-    }
-
     public virtual void Start()
     {
         this.isPaused = 100;
@@ -41,9 +37,5 @@ public class ParticleBehaviour : MonoBehaviour
         {
             this.particleSystem.Play(true);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -189,6 +189,4 @@ public class PlaneSelection : MonoBehaviour{
     public virtual void moveDown (Transform tr){
         iTween.MoveTo(tr.gameObject, iTween.Hash("position", new Vector3(tr.position.x,tr.position.y-0.5f,tr.position.z), "time", (float)2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "moveUp", "oncompletetarget", gameObject, "oncompleteparams", tr));
     }
-
-    virtual public void Main(){}
 }

@@ -10,6 +10,4 @@ public class RotateContinuosBy : MonoBehaviour
         if (GamePlay.isPaused == 0)
             transform.Rotate(rotationAmount.x * Time.deltaTime * 60, rotationAmount.y * Time.deltaTime * 60, rotationAmount.z * Time.deltaTime * 60);
     }
-    public virtual void Main()
-    { }
 }

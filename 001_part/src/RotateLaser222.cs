@@ -34,6 +34,4 @@ public class RotateLaser222 : MonoBehaviour
     {
         transform.LookAt(target.transform);
     }
-    public virtual void Main()
-    { }
 }

@@ -35,7 +35,4 @@ public class RotationJerk : MonoBehaviour {
 	
 	public virtual void  scaleDown (){
 	}
-
-	public virtual void  Main (){
-	}
 }

@@ -20,7 +20,4 @@ public class ScaleInOut : MonoBehaviour {
 	public virtual void  scaleDown ( Transform  tr ){
 		iTween.ScaleTo (tr.gameObject, iTween.Hash (("scale"), (originalScale * 0.5f), ("time"), (0.65f), ("easetype"), (iTween.EaseType.easeInOutSine), ("oncomplete"), ("scaleUp"), ("oncompletetarget"), gameObject, ("oncompleteparams"), (tr)));
 	}
-
-	public virtual void  Main (){
-	}
 }

@@ -53,7 +53,4 @@ public class SmoothFollow : MonoBehaviour {
 		// Always look at the target
 		transform.LookAt (target);
 	}
-
-	public virtual void  Main (){
-	}
 }

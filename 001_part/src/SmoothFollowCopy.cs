@@ -37,7 +37,4 @@ public class SmoothFollowCopy : MonoBehaviour {
 		// Always look at the target
 		transform.LookAt (target);
 	}
-
-	public virtual void  Main (){
-	}
 }

@@ -60,7 +60,4 @@ public class SmoothFollowPlayer : MonoBehaviour {
 		pos.y = y;
 		transform.position = pos;
 	}
-
-	public virtual void  Main (){
-	}
 }

@@ -12,7 +12,4 @@ public class TesterScript : MonoBehaviour {
 			transform.Translate (-(Vector3.forward));
 		}
 	}
-
-	public virtual void  Main (){
-	}
 }

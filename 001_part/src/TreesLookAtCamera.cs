@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class TreesLookAtCamera : MonoBehaviour
 {
-    public TreesLookAtCamera()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -16,9 +12,5 @@ public class TreesLookAtCamera : MonoBehaviour
     {
         // Looked up by name every frame; with no "Main Camera" object this throws.
         this.transform.LookAt(GameObject.Find("Main Camera").transform);
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -19,7 +19,4 @@ public class UpdatePopUp : MonoBehaviour {
 			transform.localScale = actualScale;
 		}
 	}
-
-	public virtual void  Main (){
-	}
 }

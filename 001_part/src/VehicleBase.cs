@@ -40,7 +40,4 @@ public class VehicleBase : MonoBehaviour {
 		transform.Rotate (0, speed, 0);
 		prevPoint = crntPoint;
 	}
-
-	public virtual void  Main (){
-	}
 }

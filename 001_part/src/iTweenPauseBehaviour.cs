@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class iTweenPauseBehaviour : MonoBehaviour
 {
-    public iTweenPauseBehaviour()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -25,9 +21,5 @@ public class iTweenPauseBehaviour : MonoBehaviour
         {
             iTween.Resume(this.gameObject);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }
