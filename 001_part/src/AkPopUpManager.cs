@@ -1,7 +1,6 @@
 using System;
 
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
@@ -9,7 +8,7 @@ using UnityEngine.UI;
 /// up, then the next is taken.
 /// </summary>
 [System.Serializable()]
-public class AkPopUpManager : UnityEngine.MonoBehaviour
+public class AkPopUpManager : MonoBehaviour
 {
     /// <summary>
     /// Shared queue; other code pushes strings here, and it is reset to empty in Start, so anything
@@ -18,28 +17,28 @@ public class AkPopUpManager : UnityEngine.MonoBehaviour
     [System.NonSerialized()]
     public static UnityScript.Lang.Array messages;
     [System.NonSerialized()]
-    public static UnityEngine.Color color;
+    public static Color color;
     [System.NonSerialized()]
-    public static System.Int32 popUpFlag;
-    private UnityEngine.Vector3 originalPosition;
-    public UnityEngine.Transform messageText;
-    private UnityEngine.UI.Text textComponent;
-    private UnityEngine.UI.Image imageComponent;
-    private UnityEngine.RectTransform rectTransform;
-    private UnityEngine.Vector3 sizeDelta;
+    public static int popUpFlag;
+    private Vector3 originalPosition;
+    public Transform messageText;
+    private Text textComponent;
+    private Image imageComponent;
+    private RectTransform rectTransform;
+    private Vector3 sizeDelta;
     public virtual void Start()
     {
-        this.textComponent = ((UnityEngine.UI.Text)this.messageText.GetComponent(typeof(UnityEngine.UI.Text)));
-        this.imageComponent = ((UnityEngine.UI.Image)this.transform.GetComponent(typeof(UnityEngine.UI.Image)));
+        this.textComponent = (Text)this.messageText.GetComponent(typeof(Text));
+        this.imageComponent = (Image)this.transform.GetComponent(typeof(Image));
         AkPopUpManager.color = this.imageComponent.color;
         AkPopUpManager.messages = new UnityScript.Lang.Array();
         this.originalPosition = this.transform.position;
         AkPopUpManager.popUpFlag = 0;
-        this.rectTransform = ((UnityEngine.RectTransform)this.transform);
+        this.rectTransform = (RectTransform)this.transform;
         // Size in screen units is sizeDelta times scale, e.g. 100 high at scale 2 is 200, so the
         // panel sits fully above the top edge.
-        this.sizeDelta = new UnityEngine.Vector3(this.rectTransform.sizeDelta.x * this.rectTransform.localScale.x, this.rectTransform.sizeDelta.y * this.rectTransform.localScale.y, 0);
-        this.transform.position = new UnityEngine.Vector3(this.originalPosition.x, UnityEngine.Screen.height + this.sizeDelta.y, this.originalPosition.z);
+        this.sizeDelta = new Vector3(this.rectTransform.sizeDelta.x * this.rectTransform.localScale.x, this.rectTransform.sizeDelta.y * this.rectTransform.localScale.y, 0);
+        this.transform.position = new Vector3(this.originalPosition.x, Screen.height + this.sizeDelta.y, this.originalPosition.z);
     }
     public virtual void Update()
     {
@@ -55,7 +54,7 @@ public class AkPopUpManager : UnityEngine.MonoBehaviour
         {
             // Takes the oldest message off the front, so messages show in the order they were
             // added.
-            this.textComponent.text = ((System.String)Boo.Lang.Runtime.RuntimeServices.Coerce(AkPopUpManager.messages.shift(), typeof(System.String)));
+            this.textComponent.text = (string)AkPopUpManager.messages.shift();
             this.imageComponent.color = AkPopUpManager.color;
             // The oncomplete callback chains into endPopUp, which chains back here, so the whole
             // queue drains without Update's help.
@@ -71,6 +70,6 @@ public class AkPopUpManager : UnityEngine.MonoBehaviour
     public virtual void endPopUp()
     {
         // Holds the message on screen for 1 second before sliding out.
-        iTween.MoveTo(this.gameObject, iTween.Hash("delay", 1f, "position", new UnityEngine.Vector3(this.originalPosition.x, UnityEngine.Screen.height + this.sizeDelta.y, this.originalPosition.z), "time", 0.85f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "startPopUp", "oncompletetarget", this.gameObject));
+        iTween.MoveTo(this.gameObject, iTween.Hash("delay", 1f, "position", new Vector3(this.originalPosition.x, Screen.height + this.sizeDelta.y, this.originalPosition.z), "time", 0.85f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "startPopUp", "oncompletetarget", this.gameObject));
     }
 }

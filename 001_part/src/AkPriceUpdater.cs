@@ -1,7 +1,6 @@
 using System;
 
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
@@ -9,26 +8,26 @@ using UnityEngine.UI;
 /// 17 affordable upgrade count, 101-110 pack sizes.
 /// </summary>
 [System.Serializable()]
-public class AkPriceUpdater : UnityEngine.MonoBehaviour
+public class AkPriceUpdater : MonoBehaviour
 {
-    public System.Int32 number;
-    private UnityEngine.UI.Text textComponent;
-    private System.Int32 fadeFlag;
-    private UnityEngine.Vector3 ActualScale;
-    private System.String currentPrice;
+    public int number;
+    private Text textComponent;
+    private int fadeFlag;
+    private Vector3 ActualScale;
+    private string currentPrice;
     [System.NonSerialized()]
-    public static System.Int32[] prices;
+    public static int[] prices;
     [System.NonSerialized()]
-    public static System.Int32 possibleUpgrades;
+    public static int possibleUpgrades;
     [System.NonSerialized()]
-    public static System.Boolean[] shouldUpdate;
+    public static bool[] shouldUpdate;
     [System.NonSerialized()]
     public static AkPriceUpdater @delegate;
     public virtual void Start()
     {
         AkPriceUpdater.possibleUpgrades = 0;
         AkPriceUpdater.@delegate = this;
-        this.textComponent = ((UnityEngine.UI.Text)this.transform.GetComponent(typeof(UnityEngine.UI.Text)));
+        this.textComponent = (Text)this.transform.GetComponent(typeof(Text));
         this.ActualScale = this.transform.localScale;
         this.currentPrice = "000";
         this.textComponent.text = "null";
@@ -67,15 +66,15 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
         }
         if (AkPriceUpdater.shouldUpdate == null)
         {
-            AkPriceUpdater.shouldUpdate = new System.Boolean[25];
+            AkPriceUpdater.shouldUpdate = new bool[25];
         }
         if (AkPriceUpdater.prices == null)
         {
-            AkPriceUpdater.prices = new System.Int32[25];
+            AkPriceUpdater.prices = new int[25];
         }
         // Every label's Start clears all the shared prices, so each upgrade label fills its own
         // slot again in Update.
-        for (System.Int32 i = 0; i < AkPriceUpdater.prices.Length; i++)
+        for (int i = 0; i < AkPriceUpdater.prices.Length; i++)
         {
             AkPriceUpdater.prices[i] = 0;
         }
@@ -84,54 +83,53 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
     }
     public virtual void updateAll()
     {
-        for (System.Int32 i = 1; i < AkPriceUpdater.shouldUpdate.Length; i++)
+        for (int i = 1; i < AkPriceUpdater.shouldUpdate.Length; i++)
         {
             AkPriceUpdater.shouldUpdate[i] = true;
         }
     }
     public virtual void Update()
     {
-        System.Boolean updateThis = true;
         // Labels above 15 skip this block, so the flag array is never read past 15 here.
-        if ((this.number <= 15) && (AkPriceUpdater.shouldUpdate[this.number] == updateThis))
+        if ((this.number <= 15) && AkPriceUpdater.shouldUpdate[this.number])
         {
-            if ((this.number <= 10))
+            if (this.number <= 10)
             {
                 // Shows the cost of the next level; at level 5 the text becomes "Done" instead.
-                this.currentPrice = "" + Monitor.upgradePrice[UnityEngine.PlayerPrefs.GetInt("powerLevel_" + this.number, 0) + 1];
-                if ((UnityEngine.PlayerPrefs.GetInt("powerLevel_" + this.number, 0) == 5))
+                this.currentPrice = "" + Monitor.upgradePrice[PlayerPrefs.GetInt("powerLevel_" + this.number, 0) + 1];
+                if (PlayerPrefs.GetInt("powerLevel_" + this.number, 0) == 5)
                 {
                     this.currentPrice = "Done";
                     AkPriceUpdater.prices[this.number] = 0;
                 }
             }
-            if ((this.number == 13))
+            if (this.number == 13)
             {
                 // Price rises 500 for each 5 points above the base, e.g. 10 above base gives (10/5
                 // + 1) * 500 = 1500.
                 this.currentPrice = "" + ((PlaneSelection.currentStrength - PlaneSelection.strengthPercent[PlaneSelection.currentDisplayPlane]) / 5 + 1) * 500;
-                if ((PlaneSelection.currentStrength == PlaneSelection.strengthMaximum[PlaneSelection.currentDisplayPlane]))
+                if (PlaneSelection.currentStrength == PlaneSelection.strengthMaximum[PlaneSelection.currentDisplayPlane])
                 {
                     this.currentPrice = "Done";
                 }
             }
-            if ((this.number == 14))
+            if (this.number == 14)
             {
                 this.currentPrice = "" + ((PlaneSelection.currentFuel - PlaneSelection.fuelPercent[PlaneSelection.currentDisplayPlane]) / 5 + 1) * 500;
-                if ((PlaneSelection.currentFuel == PlaneSelection.fuelMaximum[PlaneSelection.currentDisplayPlane]))
+                if (PlaneSelection.currentFuel == PlaneSelection.fuelMaximum[PlaneSelection.currentDisplayPlane])
                 {
                     this.currentPrice = "Done";
                 }
             }
-            if ((this.number == 15))
+            if (this.number == 15)
             {
                 this.currentPrice = "" + ((PlaneSelection.currentHandling - PlaneSelection.handlingPercent[PlaneSelection.currentDisplayPlane]) / 5 + 1) * 500;
-                if ((PlaneSelection.currentHandling == PlaneSelection.handlingMaximum[PlaneSelection.currentDisplayPlane]))
+                if (PlaneSelection.currentHandling == PlaneSelection.handlingMaximum[PlaneSelection.currentDisplayPlane])
                 {
                     this.currentPrice = "Done";
                 }
             }
-            AkPriceUpdater.shouldUpdate[this.number] = ((System.Boolean)false);
+            AkPriceUpdater.shouldUpdate[this.number] = false;
         }
         if (this.number == 16)
         {
@@ -161,40 +159,36 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
         // price was cleared above, so it leaves the count.
         if ((this.currentPrice != "Done") && (this.number <= 10))
         {
-            AkPriceUpdater.prices[this.number] = (System.Int32)UnityScript.Lang.UnityBuiltins.parseInt(this.currentPrice);
+            AkPriceUpdater.prices[this.number] = UnityBuiltins.parseInt(this.currentPrice);
             // Recounted from scratch every frame across all ten slots; label 17 shows this count.
             AkPriceUpdater.possibleUpgrades = 0;
+            for (int i = 1; i <= 10; i++)
             {
-                System.Int32 i = 1;
-                while (i <= 10)
+                if ((AkPriceUpdater.prices[i] != 0) && (AkPriceUpdater.prices[i] <= Monitor.availableCash))
                 {
-                    if ((AkPriceUpdater.prices[i] != 0) && (AkPriceUpdater.prices[i] <= Monitor.availableCash))
-                    {
-                        AkPriceUpdater.possibleUpgrades++;
-                    }
-                    i++;
+                    AkPriceUpdater.possibleUpgrades++;
                 }
             }
-            if ((UnityScript.Lang.UnityBuiltins.parseInt(this.currentPrice) <= Monitor.availableCash))
+            if (UnityBuiltins.parseInt(this.currentPrice) <= Monitor.availableCash)
             {
-                this.textComponent.color = UnityEngine.Color.black;
+                this.textComponent.color = Color.black;
             }
             else
             {
                 // Red text marks a price above the player's cash.
-                this.textComponent.color = new UnityEngine.Color(245f / 255f, 75f / 255f, 80f / 255f);
+                this.textComponent.color = new Color(245f / 255f, 75f / 255f, 80f / 255f);
             }
         }
         else
         {
-            this.textComponent.color = UnityEngine.Color.black;
+            this.textComponent.color = Color.black;
         }
-        if ((this.textComponent.text != this.currentPrice))
+        if (this.textComponent.text != this.currentPrice)
         {
             this.textComponent.text = this.currentPrice;
         }
     }
-    public virtual void scaleEffect(System.Single scl)
+    public virtual void scaleEffect(float scl)
     {
         iTween.ScaleTo(this.gameObject, iTween.Hash("scale", this.ActualScale * scl, "time", 0.1f, "easetype", iTween.EaseType.easeInSine, "oncomplete", "scaleActual", "oncompletetarget", this.gameObject));
     }
@@ -206,13 +200,13 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
         iTween.Stop(this.gameObject);
         iTween.ScaleTo(this.gameObject, iTween.Hash("scale", this.ActualScale, "time", 0.1f, "easetype", iTween.EaseType.easeOutBack));
     }
-    public virtual System.String stringIn00xxxFormat(System.Int32 n)
+    public virtual string stringIn00xxxFormat(int n)
     {
         // Left-pads with zeros to six digits, e.g. 42 becomes "000042"; six or more digits are
         // left as they are.
         return n / 10 != 0 ? n / 100 != 0 ? n / 1000 != 0 ? n / 10000 != 0 ? n / 100000 != 0 ? "" + n : "0" + n : "00" + n : "000" + n : "0000" + n : "00000" + n;
     }
-    public virtual System.String stringIn00CommaFormat(System.String moneyString)
+    public virtual string stringIn00CommaFormat(string moneyString)
     {
         if ((moneyString.Length > 3) && (moneyString.Length < 6))
         {
@@ -238,6 +232,6 @@ public class AkPriceUpdater : UnityEngine.MonoBehaviour
                 }
             }
         }
-        return ((System.String)moneyString);
+        return moneyString;
     }
 }

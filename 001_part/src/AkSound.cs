@@ -1,7 +1,5 @@
 using System;
 
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
@@ -9,17 +7,17 @@ using UnityEngine.UI;
 /// through the same source.
 /// </summary>
 [System.Serializable()]
-public class AkSound : UnityEngine.MonoBehaviour
+public class AkSound : MonoBehaviour
 {
-    public UnityEngine.AudioClip menuBg;
+    public AudioClip menuBg;
     [System.NonSerialized()]
-    public static System.Int32 isMusicEnabled;
+    public static int isMusicEnabled;
     [System.NonSerialized()]
     public static AkSound @delegate;
     [System.NonSerialized()]
-    public static UnityEngine.AudioSource backgroungMusic;
-    public UnityEngine.AudioClip buttonSound;
-    public UnityEngine.AudioClip cashSpentSound;
+    public static AudioSource backgroungMusic;
+    public AudioClip buttonSound;
+    public AudioClip cashSpentSound;
     public virtual void Awake()
     {
         // Set in Awake so other scripts can reach it from their Start.
@@ -27,17 +25,17 @@ public class AkSound : UnityEngine.MonoBehaviour
     }
     public virtual void Start()
     {
-        AkSound.backgroungMusic = ((UnityEngine.AudioSource)this.gameObject.AddComponent(typeof(UnityEngine.AudioSource)));
+        AkSound.backgroungMusic = (AudioSource)this.gameObject.AddComponent(typeof(AudioSource));
         AkSound.backgroungMusic.loop = true;
         AkSound.backgroungMusic.playOnAwake = true;
         AkSound.backgroungMusic.clip = menuBg;
-        AkSound.backgroungMusic.rolloffMode = UnityEngine.AudioRolloffMode.Linear;
+        AkSound.backgroungMusic.rolloffMode = AudioRolloffMode.Linear;
         AkSound.backgroungMusic.volume = 0.5f;
         AkSound.backgroungMusic.priority = 100;
         AkSound.backgroungMusic.pitch = 1;
         // 1 turns music on and 2 turns it off; any other stored value, including the default 0,
         // leaves it as it is.
-        AkSound.isMusicEnabled = UnityEngine.PlayerPrefs.GetInt("music");
+        AkSound.isMusicEnabled = PlayerPrefs.GetInt("music");
         if (!AkSound.backgroungMusic.isPlaying && AkSound.isMusicEnabled == 1)
         {
             AkSound.backgroungMusic.Play();
@@ -47,11 +45,11 @@ public class AkSound : UnityEngine.MonoBehaviour
     {
         // Runs every frame, so changing isMusicEnabled or loading the GamePlay scene takes effect
         // on its own.
-        if ((AkSound.isMusicEnabled == 2 && AkSound.backgroungMusic.isPlaying) || (AkSound.backgroungMusic.isPlaying && UnityEngine.Application.loadedLevelName == "GamePlay"))
+        if ((AkSound.isMusicEnabled == 2 && AkSound.backgroungMusic.isPlaying) || (AkSound.backgroungMusic.isPlaying && Application.loadedLevelName == "GamePlay"))
         {
             AkSound.backgroungMusic.Stop();
         }
-        if (AkSound.isMusicEnabled == 1 && !AkSound.backgroungMusic.isPlaying && UnityEngine.Application.loadedLevelName != "GamePlay")
+        if (AkSound.isMusicEnabled == 1 && !AkSound.backgroungMusic.isPlaying && Application.loadedLevelName != "GamePlay")
         {
             AkSound.backgroungMusic.Play();
         }
