@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine;
 using UnityEngine.UI;
@@ -174,7 +173,7 @@ public class GamePlay : MonoBehaviour
     int yourScore;
     int totalDistance;
     int closeOvertakes;
-    int keepAb0ver100KMH;
+    int keepAbove100KMH;
     int oppositeDirection;
     int totalCash;
 
@@ -266,13 +265,13 @@ public class GamePlay : MonoBehaviour
         dragonFlag = 0;
         BossManager.strength = 0;
         shootFlag = 0;
-        roadMaterial_111.mainTexture = (Texture)roadTextures_1[(currentLevel - 1)];
-        roadMaterial_222.mainTexture = (Texture)roadTextures_2[(currentLevel - 1)];
-        roadMaterial_333.mainTexture = (Texture)roadTextures_1[(currentLevel - 1)];
-        waterMaterial.mainTexture = (Texture)waterTextures[(currentLevel - 1)];
-        smallEnemyPlaneMaterial.mainTexture = (Texture)smallEnemyPlaneTextures[(currentLevel - 1)];
-        treeMaterial.mainTexture = (Texture)treeTextures[(currentLevel - 1)];
-        obstacleMaterial.mainTexture = (Texture)obstacleTextures[(currentLevel - 1)];
+        roadMaterial_111.mainTexture = roadTextures_1[currentLevel - 1];
+        roadMaterial_222.mainTexture = roadTextures_2[currentLevel - 1];
+        roadMaterial_333.mainTexture = roadTextures_1[currentLevel - 1];
+        waterMaterial.mainTexture = waterTextures[currentLevel - 1];
+        smallEnemyPlaneMaterial.mainTexture = smallEnemyPlaneTextures[currentLevel - 1];
+        treeMaterial.mainTexture = treeTextures[currentLevel - 1];
+        obstacleMaterial.mainTexture = obstacleTextures[currentLevel - 1];
         FacebookInterface.isPlaying = 1;
         currentHighScore = PlayerPrefs.GetInt("playerScore");
         isHighscoreFlag = 0;
@@ -317,10 +316,10 @@ public class GamePlay : MonoBehaviour
         actualHorSpeedMultiplier = horSpeedMultiplier;
         gameOver = 0;
         distance = 0;
-        fullFuel = PlayerPrefs.GetInt(RuntimeServices.op_Addition("fuelPercent", PlayerPrefs.GetInt("selectedPlane")));
+        fullFuel = PlayerPrefs.GetInt("fuelPercent" + PlayerPrefs.GetInt("selectedPlane"));
         currentFuel = fullFuel;
         fuel = 100;
-        fullHealth = PlayerPrefs.GetInt(RuntimeServices.op_Addition("strengthPercent", PlayerPrefs.GetInt("selectedPlane")));
+        fullHealth = PlayerPrefs.GetInt("strengthPercent" + PlayerPrefs.GetInt("selectedPlane"));
         currentHealth = fullHealth;
         health = (currentHealth / fullHealth) * 100;
         fuel = (currentFuel / fullFuel) * 100;
@@ -329,13 +328,13 @@ public class GamePlay : MonoBehaviour
         int i = 1;
         while (i <= 5)
         {
-            powerDuration[i] = 10 + PlayerPrefs.GetInt(RuntimeServices.op_Addition("powerLevel_", i)) * 3;
+            powerDuration[i] = 10 + PlayerPrefs.GetInt("powerLevel_" + i) * 3;
             i++;
         }
         
-        powerDroppingGap = 30 - PlayerPrefs.GetInt(RuntimeServices.op_Addition("powerLevel_", 5)) * 3;
+        powerDroppingGap = 30 - PlayerPrefs.GetInt("powerLevel_" + 5) * 3;
 
-        fuelCollectedAmount = 4 + PlayerPrefs.GetInt(RuntimeServices.op_Addition("powerLevel_", 6));
+        fuelCollectedAmount = 4 + PlayerPrefs.GetInt("powerLevel_" + 6);
 
         road_111 = (Transform)Instantiate(roadPrefab1_1, new Vector3(0, 0, 2), Quaternion.identity);
         road_111.position = new Vector3(0, 0, 2);
@@ -346,17 +345,14 @@ public class GamePlay : MonoBehaviour
         i = 0;
         while (i < 5)
         {
-            obstacles[i] = (object)(Transform)Instantiate(
+            obstacles[i] = Instantiate(
                 oppVehiclePrefab[UnityEngine.Random.Range(0, oppVehiclePrefab.Length)],
                 new Vector3(0, 0, -500), Quaternion.identity);
-            object item = obstacles[i];
-            tempObstacle = (Transform)(item is Transform
-                ? item
-                : RuntimeServices.Coerce(item, typeof(Transform)));
+            tempObstacle = (Transform)obstacles[i];
             tempObstacle.position = new Vector3(0, road_111.position.y,
-                (float)(i != 0
+                i != 0
                     ? prevObstacle.position.z + prevObstacle.collider.bounds.size.z + 15
-                    : 10));
+                    : 10);
             tempObstacle.transform.parent = obstaclesParent.transform;
             tempObstacle.tag = "1";
             prevObstacle = tempObstacle;
@@ -505,7 +501,7 @@ public class GamePlay : MonoBehaviour
     public virtual void onCameraShakeComplete()
     {
         iTween.ShakePosition(this.transform.gameObject,
-            iTween.Hash(new object[] {"x", 0.03f, "y", 0, "time", 0.25f}));
+            iTween.Hash("x", 0.03f, "y", 0, "time", 0.25f));
     }
     
     public virtual void Update()
@@ -529,12 +525,12 @@ public class GamePlay : MonoBehaviour
                 if (Input.GetButtonDown("Jump"))
                 {
                     shootFlag = 1;
-                    print(RuntimeServices.op_Addition("shoot: ", shootFlag));
+                    print("shoot: " + shootFlag);
                 }
                 if (Input.GetButtonUp("Jump"))
                 {
                     shootFlag = 0;
-                    print(RuntimeServices.op_Addition("shoot: ", shootFlag));
+                    print("shoot: " + shootFlag);
                 }
             }
             else
@@ -661,14 +657,11 @@ public class GamePlay : MonoBehaviour
                                 bullets[i].position = new Vector3(player.body.position.x, player.body.position.y,
                                     player.body.position.z + player.body.collider.bounds.size.z);
                                 iTween.MoveTo(bullets[i].gameObject,
-                                    iTween.Hash(new object[]
-                                    {
-                                        "position",
+                                    iTween.Hash("position",
                                         new Vector3(bullets[i].position.x, bullets[i].position.y,
                                             bullets[i].position.z + 50),
                                         "easetype", iTween.EaseType.easeInSine,
-                                        "time", 1f
-                                    }));
+                                        "time", 1f));
                                 prevBullet = bullets[i];
                                 this.audio.PlayOneShot(shootSound);
                                 break;
@@ -839,10 +832,7 @@ public class GamePlay : MonoBehaviour
             int i = 0;
             while (i < obstacles.length)
             {
-                object item = obstacles[i];
-                tempObstacle = (Transform)(item is Transform
-                    ? item
-                    : RuntimeServices.Coerce(item, typeof(Transform)));
+                tempObstacle = (Transform)obstacles[i];
                 if (tempObstacle.position.z > stage)
                 {
                     if (tempObstacle.position.z < (stage + 20))
@@ -984,10 +974,7 @@ public class GamePlay : MonoBehaviour
     public virtual void shakeCameraHeavy()
     {
         iTween.ShakePosition(this.transform.gameObject,
-            iTween.Hash(new object[]
-            {
-                "x", (float)0, "y", 0.4f, "time", 1f, "easetype", iTween.EaseType.linear
-            }));
+            iTween.Hash("x", 0f, "y", 0.4f, "time", 1f, "easetype", iTween.EaseType.linear));
     }
     
     public virtual IEnumerator blastPlayer()
@@ -1017,19 +1004,19 @@ public class GamePlay : MonoBehaviour
         AkBarScaler.@delegate.disableTimer();
 
         if (distanceInMiles > PlayerPrefs.GetInt("bestDistance"))
-            PlayerPrefs.SetInt("bestDistance", UnityBuiltins.parseInt(distanceInMiles));
+            PlayerPrefs.SetInt("bestDistance", distanceInMiles);
         
         if (coinsCollected > PlayerPrefs.GetInt("bestCoinsCollected"))
-            PlayerPrefs.SetInt("bestCoinsCollected", UnityBuiltins.parseInt(coinsCollected));
+            PlayerPrefs.SetInt("bestCoinsCollected", coinsCollected);
         
         if (powersCollected > PlayerPrefs.GetInt("bestPowersCollected"))
-            PlayerPrefs.SetInt("bestPowersCollected", UnityBuiltins.parseInt(powersCollected));
+            PlayerPrefs.SetInt("bestPowersCollected", powersCollected);
         
         if (bossesDefeated > PlayerPrefs.GetInt("bestBossesDefeated"))
-            PlayerPrefs.SetInt("bestBossesDefeated", UnityBuiltins.parseInt(bossesDefeated));
+            PlayerPrefs.SetInt("bestBossesDefeated", bossesDefeated);
         
         if (saveMeUsed > PlayerPrefs.GetInt("bestSaveMeUsed"))
-            PlayerPrefs.SetInt("bestSaveMeUsed", UnityBuiltins.parseInt(saveMeUsed));
+            PlayerPrefs.SetInt("bestSaveMeUsed", saveMeUsed);
 
         PlayerPrefs.SetInt("distanceCovered", PlayerPrefs.GetInt("distanceCovered") + distanceInMiles);
         PlayerPrefs.SetInt("coinsCollected", PlayerPrefs.GetInt("coinsCollected") + coinsCollected);
@@ -1056,10 +1043,7 @@ public class GamePlay : MonoBehaviour
         int i = 0;
         while (i < obstacles.length)
         {
-            object item = obstacles[i];
-            tempObstacle = (Transform)(item is Transform
-                ? item
-                : RuntimeServices.Coerce(item, typeof(Transform)));
+            tempObstacle = (Transform)obstacles[i];
             tempObstacle.position = new Vector3(tempObstacle.position.x, tempObstacle.position.y,
                 tempObstacle.position.z - currSpeed);
             if (tempObstacle.position.z < (-tempObstacle.collider.bounds.size.z - 5))
@@ -1128,7 +1112,7 @@ public class GamePlay : MonoBehaviour
                 chopperDroppingGap = UnityEngine.Random.Range(2, 6);
             }
             chopperDroppingTime = UnityBuiltins.parseInt(Time.time) + chopperDroppingGap;
-            Transform newObject = (Transform)Instantiate(chopperPrefab,
+            Instantiate(chopperPrefab,
                 new Vector3(player.body.position.x, player.body.position.y, player.body.position.z + 100),
                 Quaternion.Euler(0, 180, 0));
         }
@@ -1143,7 +1127,7 @@ public class GamePlay : MonoBehaviour
         obstacle.tag = "1";
         prevObstacle = obstacle;
         obstacle.transform.parent = obstaclesParent.transform;
-        obstacles.splice(obstacles.length, 0, new object[] {obstacle});
+        obstacles.splice(obstacles.length, 0, obstacle);
     }
     
     public virtual void addSpecialObstacleAt(int zCor) // TO ADD OBSTACLE
@@ -1155,7 +1139,7 @@ public class GamePlay : MonoBehaviour
         obstacle.tag = "1";
         prevObstacle = obstacle;
         obstacle.transform.parent = obstaclesParent.transform;
-        obstacles.splice(obstacles.length, 0, new object[] {obstacle});
+        obstacles.splice(obstacles.length, 0, obstacle);
     }
     
     public virtual void continueAddingObstacle()
@@ -1211,9 +1195,9 @@ public class GamePlay : MonoBehaviour
             {
                 Destroy(road_111.gameObject);
                 road_111 = (Transform)Instantiate(roadPrefab1_1, new Vector3(0, 0, -42), Quaternion.identity);
-                roadMaterial_333.mainTexture = (Texture)roadTextures_1[(currentLevel - 1)];
-                waterMaterial.mainTexture = (Texture)waterTextures[(currentLevel - 1)];
-                smallEnemyPlaneMaterial.mainTexture = (Texture)smallEnemyPlaneTextures[(currentLevel - 1)];
+                roadMaterial_333.mainTexture = roadTextures_1[currentLevel - 1];
+                waterMaterial.mainTexture = waterTextures[currentLevel - 1];
+                smallEnemyPlaneMaterial.mainTexture = smallEnemyPlaneTextures[currentLevel - 1];
                 roadChangeFlag = 0;
             }
             road_111.position = new Vector3(road_222.position.x, road_222.position.y, road_222.position.z + 220);
@@ -1271,8 +1255,7 @@ public class GamePlay : MonoBehaviour
                 if(distancePopUpFlag == 0)
                 {
                     AkPopUpManager.color = new Color(0, 0, 0, 0.7529412f);
-                    AkPopUpManager.messages.push(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, distanceInMiles),
-                        " Miles"));
+                    AkPopUpManager.messages.push("" + distanceInMiles + " Miles");
                     distancePopUpFlag = 1;
                 }
             }
@@ -1281,7 +1264,7 @@ public class GamePlay : MonoBehaviour
             if ((UnityBuiltins.parseInt(score) > currentHighScore) && (currentHighScore != 0))
             {
                 AkPopUpManager.color = new Color(0.5882353f, 0.8039216f, 0.1764706f, 0.88235295f);
-                AkPopUpManager.messages.push(RuntimeServices.op_Addition(string.Empty, "High Score"));
+                AkPopUpManager.messages.push("High Score");
                 currentHighScore = 0;
             }
             if (currentPower != 4)

@@ -1,5 +1,5 @@
-// Stand-in for UnityScript's runtime library (UnityScript.Lang.Array, UnityBuiltins) and Boo's
-// RuntimeServices, which the scripts compiled from UnityScript still call.
+// Stand-in for UnityScript's runtime library (UnityScript.Lang.Array, UnityBuiltins), which the
+// scripts compiled from UnityScript still call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,20 +50,6 @@ namespace UnityScript.Lang
     public static class UnityBuiltins
     {
         public static int parseInt(float value) => (int)value;
-        public static int parseInt(double value) => (int)value;
-        public static int parseInt(int value) => value;
         public static int parseInt(string value) => int.TryParse(value, out var v) ? v : 0;
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static object Coerce(object value, Type toType) =>
-            value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
-
-        /// <summary>UnityScript's + with a string on the left: concatenation.</summary>
-        public static string op_Addition(string left, object right) => left + right;
     }
 }
