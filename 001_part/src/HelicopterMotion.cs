@@ -77,7 +77,6 @@ public class HelicopterMotion : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag2 = true;
 		if (GamePlay.isPaused == 0)
 		{
 			// With flag 1 and controls neither 1 nor 2, input keeps its last value.
@@ -161,61 +160,42 @@ public class HelicopterMotion : MonoBehaviour
 			var minimumYPosition = 0.35f;
 			var xPosition = Mathf.Min(Mathf.Max(this.transform.position.x + speedX, minimumXPosition), maximumXPosition);
 			var yPosition = Mathf.Min(Mathf.Max(this.transform.position.y + speedY, minimumYPosition), maximumYPosition);
-			float ft;
-			Vector3 vector;
-			float ft2;
-			Vector3 vector2;
-			float ft3;
-			Vector3 vector3;
-			float ft4;
-			Vector3 vector4;
-			int num4;
-			Vector3 vector5;
-			float ft5;
 			// Any drift past the bounds is snapped back to the edge.
 			if (this.transform.position.x > maximumXPosition)
 			{
-				ft = maximumXPosition;
-				vector = this.transform.position;
-				vector.x = ft;
-				this.transform.position = vector;
+				var position = this.transform.position;
+				position.x = maximumXPosition;
+				this.transform.position = position;
 			}
 			if (this.transform.position.x < minimumXPosition)
 			{
-				ft2 = minimumXPosition;
-				vector2 = this.transform.position;
-				vector2.x = ft2;
-				this.transform.position = vector2;
+				var position = this.transform.position;
+				position.x = minimumXPosition;
+				this.transform.position = position;
 			}
 			if (this.transform.position.y > maximumYPosition)
 			{
-				ft3 = maximumYPosition;
-				vector3 = this.transform.position;
-				vector3.y = ft3;
-				this.transform.position = vector3;
+				var position = this.transform.position;
+				position.y = maximumYPosition;
+				this.transform.position = position;
 			}
 			if (this.transform.position.y < minimumYPosition)
 			{
-				ft4 = minimumYPosition;
-				vector4 = this.transform.position;
-				vector4.y = ft4;
-				this.transform.position = vector4;
+				var position = this.transform.position;
+				position.y = minimumYPosition;
+				this.transform.position = position;
 			}
 			// Only negative z is corrected; z has no upper bound.
 			if (this.transform.position.z < 0)
 			{
-				num4 = 0;
-				vector5 = this.transform.position;
-				vector5.z = num4;
-				this.transform.position = vector5;
+				var position = this.transform.position;
+				position.z = 0;
+				this.transform.position = position;
 			}
-			var num5 = 5;
 			// Tilt follows velocity: pitch is -vy*5 and roll is -vx*5, so vx = 2 rolls the body
 			// -10 degrees.
-			ft5 = -this.rigidbody.velocity.y * num5;
-			var right2 = 0;
 			var velocity = this.rigidbody.velocity;
-			var vectorRight = new Vector3(ft5, right2, -velocity.x * num5);
+			var tilt = new Vector3(-velocity.y * 5, 0, -velocity.x * 5);
 			// Input only moves the body until gameOver; after that the crash tweens drive it.
 			if (GamePlay.gameOver == 0)
 			{
@@ -223,7 +203,7 @@ public class HelicopterMotion : MonoBehaviour
 				// Height eases toward 1.75 + 1.5 * input: full up aims at the 3.25 ceiling, full
 				// down at 0.25, below the 0.35 floor.
 				transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, 1.75f + inputVertical * 1.5f, transform.position.z), Time.deltaTime * handlingFactor / 35);
-				transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(vectorRight.x, vectorRight.y, vectorRight.z), Time.deltaTime * 15);
+				transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(tilt.x, tilt.y, tilt.z), Time.deltaTime * 15);
 			}
 			if (GamePlay.gameOver != 0)
 			{
@@ -238,15 +218,10 @@ public class HelicopterMotion : MonoBehaviour
 					GamePlay.gameOver = 1;
 					// Crash target is at y 0 and ahead by twice the height; from y 2, z 0 it is
 					// (x, 0, 4).
-					var num6 = this.transform.position.z + this.transform.position.y * 2;
-					var position6 = this.transform.position;
-					var x = position6.x;
-					var num8 = 0;
-					var vectorCrash = new Vector3(x, num8, num6);
-					var num10 = Vector3.Distance(this.transform.position, vectorCrash);
+					var vectorCrash = new Vector3(this.transform.position.x, 0, this.transform.position.z + this.transform.position.y * 2);
 					// Time is distance / 4, so the fall covers 4 units per second.
-					var num11 = num10 / 4;
-					iTween.MoveTo(this.gameObject, iTween.Hash("position", vectorCrash, "time", num11, "easetype", iTween.EaseType.easeInSine, "oncomplete", "blastNow", "oncompletetarget", this.gameObject));
+					var crashTime = Vector3.Distance(this.transform.position, vectorCrash) / 4;
+					iTween.MoveTo(this.gameObject, iTween.Hash("position", vectorCrash, "time", crashTime, "easetype", iTween.EaseType.easeInSine, "oncomplete", "blastNow", "oncompletetarget", this.gameObject));
 					// rotateRight and rotateLeft start each other on completion, rocking the body
 					// 0.5 s each way.
 					rotateRight();
@@ -254,19 +229,19 @@ public class HelicopterMotion : MonoBehaviour
 			}
 			if (GamePlay.@delegate.health == 100)
 			{
-				if (smokeRight.active == flag2)
+				if (smokeRight.active)
 				{
 					smokeRight.active = false;
 					smokeRightIsActive = false;
 				}
-				if (smokeLeft.active == flag2)
+				if (smokeLeft.active)
 				{
 					smokeLeft.active = false;
 					smokeLeftIsActive = false;
 				}
 			}
 			// Coin pitch rises per pickup and returns to 1 three seconds after the last coin.
-			if (!(Time.time <= coinTime + 3))
+			if (Time.time > coinTime + 3)
 			{
 				GamePlay.@delegate.commonAudioSource.pitch = 1;
 			}
@@ -300,7 +275,6 @@ public class HelicopterMotion : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		bool z = true;
 		var attr = ((Attributes)other.gameObject.GetComponent(typeof(Attributes)));
 		if (attr == null)
 		{
@@ -323,7 +297,7 @@ public class HelicopterMotion : MonoBehaviour
 			if (GamePlay.@delegate.currentPower != 3 && GamePlay.@delegate.currentPower != 4)
 			{
 				GamePlay.@delegate.currentHealth = GamePlay.@delegate.currentHealth - tempTag;
-				if (!(GamePlay.@delegate.currentHealth >= 0))
+				if (GamePlay.@delegate.currentHealth < 0)
 				{
 					GamePlay.@delegate.currentHealth = 0;
 				}
@@ -336,7 +310,7 @@ public class HelicopterMotion : MonoBehaviour
 			if (!(GamePlay.@delegate.health >= 100) && GamePlay.@delegate.currentPower != 4 && GamePlay.@delegate.currentPower != 3)
 			{
 				// The side of the hit picks the smoke trail; under 40 health both run.
-				if (!(other.transform.position.x >= this.transform.position.x))
+				if (other.transform.position.x < this.transform.position.x)
 				{
 					smokeLeft.active = true;
 					smokeLeftIsActive = true;
@@ -358,7 +332,7 @@ public class HelicopterMotion : MonoBehaviour
 			attr.itag = tempTag;
 		}
 		// A disabled renderer marks a taken coin, so each coin counts once.
-		if (attr.type == 2 && other.transform.renderer.enabled == z)
+		if (attr.type == 2 && other.transform.renderer.enabled)
 		{
 			GamePlay.@delegate.commonAudioSource.clip = coinSound;
 			GamePlay.@delegate.commonAudioSource.pitch = GamePlay.@delegate.commonAudioSource.pitch + 0.01f;
@@ -373,37 +347,34 @@ public class HelicopterMotion : MonoBehaviour
 		if (attr.type == 3)
 		{
 		}
-		int i;
 		// An active first child marks the pickup as still available.
-		if (attr.type == 4 && other.transform.GetChild(0).active == z)
+		if (attr.type == 4 && other.transform.GetChild(0).active)
 		{
 			source.PlayOneShot(powerSound);
 			// An icon missing from powerIcons gives power 0.
 			GamePlay.@delegate.currentPower = 1 + Array.IndexOf(GamePlay.@delegate.powerIcons, other.transform);
 			GamePlay.@delegate.powerDroppingTime = UnityScript.Lang.UnityBuiltins.parseInt(Time.time) + GamePlay.@delegate.powerDroppingGap;
-			i = 0;
-			for (; i < other.transform.GetChildCount(); i++)
+			for (int i = 0; i < other.transform.GetChildCount(); i++)
 			{
 				other.transform.GetChild(i).active = false;
 			}
 			Instantiate(powerParticleEffect, other.transform.position, Quaternion.identity);
 			// Stored in milliseconds: time 12.3 with a 10 s duration stores 22300.
-			GamePlay.@delegate.powerEndTime = UnityScript.Lang.UnityBuiltins.parseInt((((Time.time + GamePlay.@delegate.powerDuration[GamePlay.@delegate.currentPower]) * 1000)));
+			GamePlay.@delegate.powerEndTime = UnityScript.Lang.UnityBuiltins.parseInt((Time.time + GamePlay.@delegate.powerDuration[GamePlay.@delegate.currentPower]) * 1000);
 			GamePlay.score += 50 * GamePlay.@delegate.scoreMultiplier * ((GamePlay.@delegate.currentPower != 2) ? 1 : 2);
 			GamePlay.@delegate.powersCollected = GamePlay.@delegate.powersCollected + 1;
 			// Under power 4 this shake re-queues itself every 0.2 s until the power changes.
 			shakeCameraWhenBoost();
 		}
-		if (attr.type == 5 && other.transform.GetChild(0).active == z)
+		if (attr.type == 5 && other.transform.GetChild(0).active)
 		{
-			i = 0;
-			for (; i < other.transform.GetChildCount(); i++)
+			for (int i = 0; i < other.transform.GetChildCount(); i++)
 			{
 				other.transform.GetChild(i).active = false;
 			}
 			Instantiate(fuelParticleEffect, other.transform.position, Quaternion.identity);
 			GamePlay.@delegate.currentFuel = GamePlay.@delegate.currentFuel + GamePlay.@delegate.fuelCollectedAmount;
-			if (!(GamePlay.@delegate.currentFuel < GamePlay.@delegate.fullFuel))
+			if (GamePlay.@delegate.currentFuel >= GamePlay.@delegate.fullFuel)
 			{
 				GamePlay.@delegate.currentFuel = GamePlay.@delegate.fullFuel;
 			}
