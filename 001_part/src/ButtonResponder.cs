@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 [System.Serializable]
 public class ButtonResponder : ButtonListener
@@ -12,14 +13,12 @@ public class ButtonResponder : ButtonListener
 
     public override void OnButtonHold ()
     {
-        var _ = buttonNumber;
-        if (_ == 51) GamePlay.shootFlag = 1;
+        if (buttonNumber == 51) GamePlay.shootFlag = 1;
     }
 
     public override void OnButtonExit ()
     {
-        var _ = buttonNumber;
-        if (_ == 51) GamePlay.shootFlag = 0;
+        if (buttonNumber == 51) GamePlay.shootFlag = 0;
     }
 
     public override void OnButtonClicked ()
@@ -28,96 +27,95 @@ public class ButtonResponder : ButtonListener
     }
     
     public void respondToButtonClick() {
-        var _ = buttonNumber;
-        if (_ == 1) {
+        if (buttonNumber == 1) {
             GamePlay.isPaused = 0;
-            UnityEngine.Application.LoadLevel("VehicleSelection");
-        } else if (_ == 2) {
+            Application.LoadLevel("VehicleSelection");
+        } else if (buttonNumber == 2) {
             GamePlay.isPaused = 0;
-            if (UnityEngine.Application.loadedLevelName == "MainScreen" || UnityEngine.Application.loadedLevelName == "VehicleSelection")
-                Monitor.prevLevelMenu = UnityEngine.Application.loadedLevelName;
-            if (UnityEngine.Application.loadedLevelName == "GamePlay")
+            if (Application.loadedLevelName == "MainScreen" || Application.loadedLevelName == "VehicleSelection")
+                Monitor.prevLevelMenu = Application.loadedLevelName;
+            if (Application.loadedLevelName == "GamePlay")
                 Monitor.prevLevelMenu = "VehicleSelection";
-            UnityEngine.Application.LoadLevel("Menu");
-        } else if (_ == 3) {
-            UnityEngine.Application.LoadLevel("Upgrades");
-        } else if (_ == 4) {
-            UnityEngine.Application.LoadLevel("MainScreen");
-        } else if (_ == 5) {
-            UnityEngine.Application.LoadLevel(Monitor.prevLevelMenu);
-        } else if (_ == 6) {
-            UnityEngine.Application.LoadLevel("GamePlay");
-        } else if (_ == 7) {
-            UnityEngine.Application.LoadLevel("Settings");
-        } else if (_ == 8) {
-            Monitor.prevLevelStore = UnityEngine.Application.loadedLevelName;
-            if (UnityEngine.Application.loadedLevelName == "GamePlay")
+            Application.LoadLevel("Menu");
+        } else if (buttonNumber == 3) {
+            Application.LoadLevel("Upgrades");
+        } else if (buttonNumber == 4) {
+            Application.LoadLevel("MainScreen");
+        } else if (buttonNumber == 5) {
+            Application.LoadLevel(Monitor.prevLevelMenu);
+        } else if (buttonNumber == 6) {
+            Application.LoadLevel("GamePlay");
+        } else if (buttonNumber == 7) {
+            Application.LoadLevel("Settings");
+        } else if (buttonNumber == 8) {
+            Monitor.prevLevelStore = Application.loadedLevelName;
+            if (Application.loadedLevelName == "GamePlay")
                 Monitor.prevLevelStore = "VehicleSelection";
-            UnityEngine.Application.LoadLevel("Store");
-        } else if (_ == 9) {
-            UnityEngine.Application.LoadLevel("Stats");
-        } else if (_ == 10) {
-            UnityEngine.Application.LoadLevel(Monitor.prevLevelStore);
-        } else if (_ == 11) {
+            Application.LoadLevel("Store");
+        } else if (buttonNumber == 9) {
+            Application.LoadLevel("Stats");
+        } else if (buttonNumber == 10) {
+            Application.LoadLevel(Monitor.prevLevelStore);
+        } else if (buttonNumber == 11) {
             JCBridge.LaunchAdInterstitial();
-        } else if (_ == 12) {
-            UnityEngine.Application.LoadLevel("GamePlay");
-        } else if (_ == 13) {
+        } else if (buttonNumber == 12) {
+            Application.LoadLevel("GamePlay");
+        } else if (buttonNumber == 13) {
             JCBridge.LaunchLeaderboards();
-        } else if (_ == 14) {
+        } else if (buttonNumber == 14) {
             GamePlay.@delegate.displayStats();
-        } else if (_ == 15) {
+        } else if (buttonNumber == 15) {
             var gemPack = 1;
             for (var index = 1; index <= 4; index++) {
                 if (Monitor.requiredGems >= Monitor.inAppGemsGiven[index])
                     gemPack = index + 1;
             }
             buyThisGemPack(gemPack);
-        } else if (_ == 16) {
+        } else if (buttonNumber == 16) {
             GamePlay.@delegate.continueTheGame();
-        } else if (_ == 17) {
-            UnityEngine.Application.LoadLevel(Monitor.prevLevelInApp);
-        } else if (_ == 18) {
+        } else if (buttonNumber == 17) {
+            Application.LoadLevel(Monitor.prevLevelInApp);
+        } else if (buttonNumber == 18) {
             var coinPack = 1;
             for (var index = 1; index <= 4; index++) {
                 if (Monitor.requiredCash >= Monitor.inAppCoinsGiven[index])
                     coinPack = index + 1;
             }
             buyThisCoinPackAndRevert(coinPack);
-        } else if (_ == 19) {
+        } else if (buttonNumber == 19) {
             if (PlaneSelection.targetDisplayPlane < PlaneSelection.totalPlanes)
                 PlaneSelection.targetDisplayPlane++;
-        } else if (_ == 20) {
+        } else if (buttonNumber == 20) {
             if (1 < PlaneSelection.targetDisplayPlane)
                 PlaneSelection.targetDisplayPlane--;
-        } else if (_ == 21) {
+        } else if (buttonNumber == 21) {
             buyThisCoinPack(1);
-        } else if (_ == 22) {
+        } else if (buttonNumber == 22) {
             buyThisCoinPack(2);
-        } else if (_ == 23) {
+        } else if (buttonNumber == 23) {
             buyThisCoinPack(3);
-        } else if (_ == 24) {
+        } else if (buttonNumber == 24) {
             buyThisCoinPack(4);
-        } else if (_ == 25) {
+        } else if (buttonNumber == 25) {
             buyThisCoinPack(5);
-        } else if (_ == 26) {
+        } else if (buttonNumber == 26) {
             buyThisGemPack(1);
-        } else if (_ == 27) {
+        } else if (buttonNumber == 27) {
             buyThisGemPack(2);
-        } else if (_ == 28) {
+        } else if (buttonNumber == 28) {
             buyThisGemPack(3);
-        } else if (_ == 29) {
+        } else if (buttonNumber == 29) {
             buyThisGemPack(4);
-        } else if (_ == 30) {
+        } else if (buttonNumber == 30) {
             buyThisGemPack(5);
-        } else if (_ == 31) {
-            if (UnityEngine.Application.loadedLevelName == "GamePlay")
+        } else if (buttonNumber == 31) {
+            if (Application.loadedLevelName == "GamePlay")
                 GamePlay.@delegate.continueTheGame();
             Monitor.isPurchasing = 0;
             Monitor.responseHeading = string.Empty;
-        } else if (_ == 32) {
+        } else if (buttonNumber == 32) {
             FacebookInterface.logoutRequest = true;
-        } else if (_ == 51) {
+        } else if (buttonNumber == 51) {
             GamePlay.shootFlag = 0;
         }
         AkSound.@delegate.playButtonSound();
@@ -125,11 +123,10 @@ public class ButtonResponder : ButtonListener
 
     public override void OnUpdate ()
     {
-        bool dt = true;
         if (buttonNumber == 6) {
             if (PlaneSelection.planeStatus == 0) {
-                if (isEnabled == dt) {
-                    rawImageComponent.color = new UnityEngine.Color(
+                if (isEnabled) {
+                    rawImageComponent.color = new Color(
                         0.5019608f,
                         0.5019608f,
                         0.5019608f,
@@ -138,32 +135,28 @@ public class ButtonResponder : ButtonListener
                     isEnabled = false;
                 }
             } else if (!isEnabled) {
-                rawImageComponent.color = new UnityEngine.Color(1, 1, 1, 1);
+                rawImageComponent.color = new Color(1, 1, 1, 1);
                 isEnabled = true;
             }
         }
         if (buttonNumber != 31) {
-            if (Monitor.isPurchasing == 0 && prevStatus == dt) {
+            if (Monitor.isPurchasing == 0 && prevStatus) {
                 isEnabled = true;
                 prevStatus = false;
             }
-            if (
-                Monitor.isPurchasing
-                    != 0
-                && isEnabled == dt
-            ) {
+            if (Monitor.isPurchasing != 0 && isEnabled) {
                 prevStatus = true;
                 isEnabled = false;
             }
         }
-        if (buttonNumber == 32 && FacebookInterface.isInitialized == dt) {
+        if (buttonNumber == 32 && FacebookInterface.isInitialized) {
             if (!FacebookInterface.isLoggedIn)
-                transform.localScale = UnityEngine.Vector3.zero;
+                transform.localScale = Vector3.zero;
         }
         if (buttonNumber == 19) {
             if (PlaneSelection.currentDisplayPlane == 6) {
                 isEnabled = false;
-                rawImageComponent.color = new UnityEngine.Color(
+                rawImageComponent.color = new Color(
                     rawImageComponent.color.r,
                     rawImageComponent.color.g,
                     rawImageComponent.color.b,
@@ -171,7 +164,7 @@ public class ButtonResponder : ButtonListener
                 );
             } else {
                 isEnabled = true;
-                rawImageComponent.color = new UnityEngine.Color(
+                rawImageComponent.color = new Color(
                     rawImageComponent.color.r,
                     rawImageComponent.color.g,
                     rawImageComponent.color.b,
@@ -182,7 +175,7 @@ public class ButtonResponder : ButtonListener
         if (buttonNumber == 20) {
             if (PlaneSelection.currentDisplayPlane == 1) {
                 isEnabled = false;
-                rawImageComponent.color = new UnityEngine.Color(
+                rawImageComponent.color = new Color(
                     rawImageComponent.color.r,
                     rawImageComponent.color.g,
                     rawImageComponent.color.b,
@@ -190,7 +183,7 @@ public class ButtonResponder : ButtonListener
                 );
             } else {
                 isEnabled = true;
-                rawImageComponent.color = new UnityEngine.Color(
+                rawImageComponent.color = new Color(
                     rawImageComponent.color.r,
                     rawImageComponent.color.g,
                     rawImageComponent.color.b,
@@ -200,28 +193,28 @@ public class ButtonResponder : ButtonListener
         }
         // Plane purchases (11 and 12) are left for ButtonResponderBuyButton.
         if (JCBridge.inAppResponse != 0 && JCBridge.inAppResponse <= 10) {
-            var _ = JCBridge.inAppResponse;
-            if (_ == 1) {
+            var response = JCBridge.inAppResponse;
+            if (response == 1) {
                 giveThisCoinPack(1);
-            } else if (_ == 2) {
+            } else if (response == 2) {
                 giveThisCoinPack(2);
-            } else if (_ == 3) {
+            } else if (response == 3) {
                 giveThisCoinPack(3);
-            } else if (_ == 4) {
+            } else if (response == 4) {
                 giveThisCoinPack(4);
-            } else if (_ == 5) {
+            } else if (response == 5) {
                 giveThisCoinPack(5);
-            } else if (_ == 6) {
+            } else if (response == 6) {
                 giveThisGemPack(1);
-            } else if (_ == 7) {
+            } else if (response == 7) {
                 giveThisGemPack(2);
-            } else if (_ == 8) {
+            } else if (response == 8) {
                 giveThisGemPack(3);
-            } else if (_ == 9) {
+            } else if (response == 9) {
                 giveThisGemPack(4);
-            } else if (_ == 10) {
+            } else if (response == 10) {
                 giveThisGemPack(5);
-            } else if (_ == -1) {
+            } else if (response == -1) {
                 Monitor.responseHeading = "Purchase Unsuccessful!";
                 Monitor.responseDescription
                     = "No money was removed\nfrom Your Account.";
@@ -232,11 +225,11 @@ public class ButtonResponder : ButtonListener
     }
     
     public void giveThisCoinPack(int pack) {
-        UnityEngine.PlayerPrefs.SetInt("availableCash",
-            UnityEngine.PlayerPrefs.GetInt("availableCash")
+        PlayerPrefs.SetInt("availableCash",
+            PlayerPrefs.GetInt("availableCash")
                 + Monitor.inAppCoinsGiven[pack]);
         Monitor.availableCash
-            = UnityEngine.PlayerPrefs.GetInt("availableCash");
+            = PlayerPrefs.GetInt("availableCash");
         Monitor.requiredCash = 0;
         Monitor.responseHeading = "Purchase Successful!";
         Monitor.responseDescription
@@ -245,16 +238,16 @@ public class ButtonResponder : ButtonListener
                 + " Coins Pack Purchased.";
         AkSound.@delegate.playCashSound();
         Monitor.isPurchasing = 2;
-        if (UnityEngine.Application.loadedLevelName == "InAppAlert")
-            UnityEngine.Application.LoadLevel(Monitor.prevLevelInApp);
+        if (Application.loadedLevelName == "InAppAlert")
+            Application.LoadLevel(Monitor.prevLevelInApp);
     }
 
     public void giveThisGemPack(int pack) {
-        UnityEngine.PlayerPrefs.SetInt("availableGems",
-            UnityEngine.PlayerPrefs.GetInt("availableGems")
+        PlayerPrefs.SetInt("availableGems",
+            PlayerPrefs.GetInt("availableGems")
                 + Monitor.inAppGemsGiven[pack]);
         Monitor.availableGems
-            = UnityEngine.PlayerPrefs.GetInt("availableGems");
+            = PlayerPrefs.GetInt("availableGems");
         Monitor.requiredGems = 0;
         Monitor.responseHeading = "Purchase Successful!";
         Monitor.responseDescription
@@ -281,11 +274,11 @@ public class ButtonResponder : ButtonListener
     }
 
     public void buyThisGemPackAndRevert(int pack) {
-        UnityEngine.PlayerPrefs.SetInt("availableGems",
-            UnityEngine.PlayerPrefs.GetInt("availableGems")
+        PlayerPrefs.SetInt("availableGems",
+            PlayerPrefs.GetInt("availableGems")
                 + Monitor.inAppGemsGiven[pack]);
         Monitor.availableGems
-            = UnityEngine.PlayerPrefs.GetInt("availableGems");
+            = PlayerPrefs.GetInt("availableGems");
         Monitor.requiredGems=0;
     }
 }
