@@ -45,11 +45,9 @@ public class AkBarUpdater : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        bool one = true;
-
         // Only numbers below 20 use the flag, which keeps the index in range. Each redraw clears
         // its own flag, so these bars change again only after updateAll.
-        if (number < 20 && shouldUpdate[number] == one)
+        if (number < 20 && shouldUpdate[number])
         {
             if (number < 10)
             {

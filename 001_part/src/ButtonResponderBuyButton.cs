@@ -26,8 +26,6 @@ public class ButtonResponderBuyButton  : ButtonListener {
 	
 	public override void OnUpdate () {
 		
-		const bool IS_ENABLED = true; // Dummy variable
-	
 		// Check whether the bar is full, if it is,        
 		// disable button
 		if (buttonNumber >= 13 && buttonNumber <= 15) {
@@ -46,12 +44,12 @@ public class ButtonResponderBuyButton  : ButtonListener {
 			transform.position = new Vector3 (-1000,-1000,0);
 	
 		
-		if (Monitor.isPurchasing == 0 && prevStatus == IS_ENABLED) {
+		if (Monitor.isPurchasing == 0 && prevStatus) {
 			isEnabled = true;
 			prevStatus = false;
 		}
 			
-		if (Monitor.isPurchasing == 1 && isEnabled == IS_ENABLED) {
+		if (Monitor.isPurchasing == 1 && isEnabled) {
 			prevStatus = true;
 			isEnabled = false;
 		}

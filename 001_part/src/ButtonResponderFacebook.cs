@@ -26,11 +26,9 @@ public class ButtonResponderFacebook : ButtonListener {
 	}
 	
 	public override void OnUpdate () {
-		const bool IS_ENABLED = true; // Dummy variable
-		
-		if (FacebookInterface.isInitialized == IS_ENABLED) {
+		if (FacebookInterface.isInitialized) {
 			// Logged In
-			if (FacebookInterface.isLoggedIn == IS_ENABLED) {
+			if (FacebookInterface.isLoggedIn) {
 				// If not already changed to invite friends button
 				if (buttonEnter != inviteGlow) {          
 					// Set the purchased status as already obtained
@@ -68,7 +66,7 @@ public class ButtonResponderFacebook : ButtonListener {
 				isEnabled = true;
 			}
 		// Disable if FacebookInterface is not intialized
-		} else if (isEnabled == IS_ENABLED){
+		} else if (isEnabled){
 			rawImageComponent.color = new Color (100/255f, 100/255f, 100/255f, 100/255f);
 			isEnabled = false;
 		}

@@ -45,7 +45,6 @@ public class ButtonToggle : ButtonListener {
 	}	
 
 	public void respondToButtonClick(){
-		bool val = true;
 		//swap textures.
 		tempTexture = rawImageComponent.texture;
 		rawImageComponent.texture = heldTexture;
@@ -59,7 +58,7 @@ public class ButtonToggle : ButtonListener {
 		case 1:
 
 			// Writes 1 or 2, never 0, so once toggled the key counts as set.
-			if (isOn == val)
+			if (isOn)
 				PlayerPrefs.SetInt ("controls", 1);
 			else
 				PlayerPrefs.SetInt ("controls", 2);
@@ -68,7 +67,7 @@ public class ButtonToggle : ButtonListener {
 
 		case 2:
 
-			if (isOn == val) {
+			if (isOn) {
 				PlayerPrefs.SetInt ("music", 1);
 				// AkSound gets the same 1/2 coding as the stored value.
 				AkSound.isMusicEnabled = 1;
@@ -81,7 +80,7 @@ public class ButtonToggle : ButtonListener {
 
 		case 3:
 
-			if (isOn == val)
+			if (isOn)
 				PlayerPrefs.SetInt ("effects", 1);
 			else
 				PlayerPrefs.SetInt ("effects", 2);
