@@ -103,7 +103,7 @@ public class BossManager : MonoBehaviour
 				// Fades about 0.06 volume per second at 60 fps, so from 0.5 the music stops after
 				// roughly 8 seconds of frames.
 				GamePlay.@delegate.backgroundMusic.volume -= 0.001f;
-				if(!(GamePlay.@delegate.backgroundMusic.volume > 0))
+				if(GamePlay.@delegate.backgroundMusic.volume <= 0)
 				{
 					GamePlay.@delegate.backgroundMusic.volume = 0;
 					GamePlay.@delegate.backgroundMusic.Stop();
@@ -255,11 +255,10 @@ public class BossManager : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other) 
 	{
-		Attributes other1;
-		other1 = (Attributes)other.gameObject.GetComponent(typeof(Attributes));
-		if(other1 == null)
+		Attributes attr = (Attributes)other.gameObject.GetComponent(typeof(Attributes));
+		if(attr == null)
 			return;
-		if(other1.type == 7)
+		if(attr.type == 7)
 		{
 			// Only type 7 objects count as hits; anything without Attributes is ignored.
 			strength--;
@@ -296,7 +295,7 @@ public class BossManager : MonoBehaviour
 				
 				
 				// RGBA 150, 205, 45, 225, written as fractions of 255.
-				AkPopUpManager.color = new Color((float) 150 / (float) 255, (float) 205 / (float) 255, (float) 45 / (float) 255, (float) 225 / (float) 255 );
+				AkPopUpManager.color = new Color(150 / 255f, 205 / 255f, 45 / 255f, 225 / 255f);
 				
 				AkPopUpManager.messages.push("" + words[index]);
 							

@@ -17,9 +17,9 @@ public class InAppCheat : MonoBehaviour
 		// to 5000.
 		if (Input.GetButtonDown("Fire2"))
 		{
-			if (!(Input.mousePosition.x <= Screen.width * 0.75f))
+			if (Input.mousePosition.x > Screen.width * 0.75f)
 			{
-				if (!(Input.mousePosition.y <= Screen.height * 0.75f))
+				if (Input.mousePosition.y > Screen.height * 0.75f)
 				{
 					print("double tap...");
 					tapCount++;

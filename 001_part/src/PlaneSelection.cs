@@ -184,9 +184,9 @@ public class PlaneSelection : MonoBehaviour{
     /// tween is interrupted.
     /// </summary>
     public virtual void moveUp (Transform tr){
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", new Vector3(tr.position.x,tr.position.y+0.5f,tr.position.z), "time", (float)2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "moveDown", "oncompletetarget", gameObject, "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", new Vector3(tr.position.x,tr.position.y+0.5f,tr.position.z), "time", 2f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "moveDown", "oncompletetarget", gameObject, "oncompleteparams", tr));
     }
     public virtual void moveDown (Transform tr){
-        iTween.MoveTo(tr.gameObject, iTween.Hash("position", new Vector3(tr.position.x,tr.position.y-0.5f,tr.position.z), "time", (float)2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "moveUp", "oncompletetarget", gameObject, "oncompleteparams", tr));
+        iTween.MoveTo(tr.gameObject, iTween.Hash("position", new Vector3(tr.position.x,tr.position.y-0.5f,tr.position.z), "time", 2f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "moveUp", "oncompletetarget", gameObject, "oncompleteparams", tr));
     }
 }

@@ -14,10 +14,10 @@ public class ScaleInOut : MonoBehaviour {
 	public virtual void  scaleUp ( Transform  tr ){
 		// Each tween's completion starts the other, pulsing between full and half scale every 0.65
 		// seconds indefinitely.
-		iTween.ScaleTo (tr.gameObject, iTween.Hash (("scale"), (originalScale), ("time"), (0.65f), ("easetype"), (iTween.EaseType.easeInOutSine), ("oncomplete"), ("scaleDown"), ("oncompletetarget"), gameObject, ("oncompleteparams"), (tr)));
+		iTween.ScaleTo (tr.gameObject, iTween.Hash ("scale", originalScale, "time", 0.65f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "scaleDown", "oncompletetarget", gameObject, "oncompleteparams", tr));
 	}
 
 	public virtual void  scaleDown ( Transform  tr ){
-		iTween.ScaleTo (tr.gameObject, iTween.Hash (("scale"), (originalScale * 0.5f), ("time"), (0.65f), ("easetype"), (iTween.EaseType.easeInOutSine), ("oncomplete"), ("scaleUp"), ("oncompletetarget"), gameObject, ("oncompleteparams"), (tr)));
+		iTween.ScaleTo (tr.gameObject, iTween.Hash ("scale", originalScale * 0.5f, "time", 0.65f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "scaleUp", "oncompletetarget", gameObject, "oncompleteparams", tr));
 	}
 }

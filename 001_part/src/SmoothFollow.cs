@@ -24,7 +24,7 @@ public class SmoothFollow : MonoBehaviour {
 			return ;
 		
 		float wantedRotationAngle = target.eulerAngles.y;
-		float wantedHeight = target.position.y + (height);
+		float wantedHeight = target.position.y + height;
 		
 		float currentRotationAngle = transform.eulerAngles.y;
 		float currentHeight = transform.position.y;
@@ -44,11 +44,9 @@ public class SmoothFollow : MonoBehaviour {
 		transform.position = target.position;
 		// Only yaw is used, so target pitch and roll never tilt the offset.
 		transform.position -= currentRotation * Vector3.forward * distance;
-		float y;
 		// Height is overwritten after the horizontal offset so it damps independently of rotation.
 		Vector3 pos = transform.position;
-		y = currentHeight;
-		pos.y = y;
+		pos.y = currentHeight;
 		transform.position = pos;
 		// Always look at the target
 		transform.LookAt (target);

@@ -22,17 +22,17 @@ public class SmoothFollowCopy : MonoBehaviour {
 			return ;
 		
 		// Clamped to 0.5 up to 0.98 of distance so the square root argument stays positive.
-		if ((zCor < 0.5f)) {
+		if (zCor < 0.5f) {
 			zCor = 0.5f;
 		}
-		if ((zCor > distance * 0.98f)) {
+		if (zCor > distance * 0.98f) {
 			zCor = distance * 0.98f;
 		}
 		// Keeps the camera on a sphere of radius distance, e.g. distance 13 and zCor 5 give height
 		// 12.
 		float yComp = Mathf.Sqrt ((distance * distance) - (zCor * zCor));
 		// Set the position of the camera on the x-z plane to:
-		transform.position = Vector3.Lerp (transform.position, new Vector3 (transform.position.x, yComp, -(zCor)), GamePlay.deltaTimeBackUp);
+		transform.position = Vector3.Lerp (transform.position, new Vector3 (transform.position.x, yComp, -zCor), GamePlay.deltaTimeBackUp);
 
 		// Always look at the target
 		transform.LookAt (target);

@@ -35,7 +35,7 @@ public class SmoothFollowPlayer : MonoBehaviour {
 			return ;
 		
 		float wantedRotationAngle = target.eulerAngles.y;
-		float wantedHeight = target.position.y + (height);
+		float wantedHeight = target.position.y + height;
 		
 		float currentRotationAngle = transform.eulerAngles.y;
 		float currentHeight = transform.position.y;
@@ -53,11 +53,9 @@ public class SmoothFollowPlayer : MonoBehaviour {
 		transform.position = target.position;
 		// Offset uses yaw only, placing the camera distance units behind the target's heading.
 		transform.position -= currentRotation * Vector3.forward * distance;
-		float y;
 		// Height is replaced after the offset so vertical damping stays separate from rotation.
 		Vector3 pos = transform.position;
-		y = currentHeight;
-		pos.y = y;
+		pos.y = currentHeight;
 		transform.position = pos;
 	}
 }

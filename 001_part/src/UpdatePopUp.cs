@@ -11,7 +11,7 @@ public class UpdatePopUp : MonoBehaviour {
 	}
 
 	public virtual void  LateUpdate (){
-		if ((AkPriceUpdater.possibleUpgrades == 0)) {
+		if (AkPriceUpdater.possibleUpgrades == 0) {
 			// Zero scale hides the badge while keeping the component active, so LateUpdate keeps
 			// checking.
 			transform.localScale = new Vector3 (0.0f, 0.0f, 0.0f);

@@ -14,9 +14,9 @@ public class VehicleBase : MonoBehaviour {
 
 	public virtual void  Update (){
 		// Decays speed by 0.01 per frame toward zero so the spin slowly comes to rest.
-		if ((speed > 0))
+		if (speed > 0)
 			speed = Mathf.Max (0, speed - 0.01f);
-		if ((speed < 0))
+		if (speed < 0)
 			speed = Mathf.Min (0, speed + 0.01f);
 
 		transform.Rotate (0.0f, speed * Time.deltaTime * 100 / 1.66f, 0.0f);
@@ -32,10 +32,10 @@ public class VehicleBase : MonoBehaviour {
 		Vector3 crntPoint = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
 		// Five pixels of horizontal drag give one degree, clamped to 5 degrees per frame.
 		speed = (prevPoint.x - crntPoint.x) / 5;
-		if ((speed > 5))
+		if (speed > 5)
 			speed = 5;
-		if ((speed < -(5)))
-			speed = -(5);
+		if (speed < -5)
+			speed = -5;
 
 		transform.Rotate (0, speed, 0);
 		prevPoint = crntPoint;
