@@ -63,9 +63,9 @@ public class VehicleDisplayRotation : MonoBehaviour {
 	private float breakSelected;
 	
 	private int availableCash;
-	private AKLabel speedLabel222;
-	private AKLabel handlingLabel222;
-	private AKLabel breakLabel222;
+	private AKLabel speedLabel;
+	private AKLabel handlingLabel;
+	private AKLabel breakLabel;
 	private AKLabel cashLabel;
 	private AKLabel alertLabel;
 	private AKLabel vehiclePriceLabel;
@@ -260,9 +260,9 @@ public class VehicleDisplayRotation : MonoBehaviour {
 		targetDisplayedCar=PlayerPrefs.GetInt("selectedCar",1);
 		selectedColour=PlayerPrefs.GetInt("selectedColour"+String.Format ("{0:0}",targetDisplayedCar),1);
 		selectedTyre=PlayerPrefs.GetInt("selectedTyre"+String.Format ("{0:0}",targetDisplayedCar),1);
-		speedSelected=(float)PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
-		handlingSelected=(float)PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
-		breakSelected=(float)PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
+		speedSelected=PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
+		handlingSelected=PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
+		breakSelected=PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
 		
 		// Slot 0 is unused; slots 1 to 3 are speed, handling and brake. The price grows by 500 for
 		// each 5-point step already bought. For example, a base of 40 raised to 50 gives
@@ -291,7 +291,7 @@ public class VehicleDisplayRotation : MonoBehaviour {
 		
 		// vehiclesArray is 0-based while car numbers start at 1, hence the "-1" wherever a car
 		// number indexes it.
-		totalVehicles=(vehiclesArray).Length;
+		totalVehicles=vehiclesArray.Length;
 		
 		currentSelectedItem=2;
 		buyVehicleFlag=0;
@@ -306,51 +306,51 @@ public class VehicleDisplayRotation : MonoBehaviour {
 		availableCash=PlayerPrefs.GetInt("availableCash",0);
 	
 		Rect barInset=speedBar.pixelInset;
-		barInset.width=((float)(speedWidth*speedSelected/100));
+		barInset.width=speedWidth*speedSelected/100;
 		speedBar.pixelInset=barInset;
 		barInset=handlingBar.pixelInset;
-		barInset.width=((float)(handlingWidth*handlingSelected/100));
+		barInset.width=handlingWidth*handlingSelected/100;
 		handlingBar.pixelInset=barInset;
 		barInset=breakBar.pixelInset;
-		barInset.width=((float)(breakWidth*breakSelected/100));
+		barInset.width=breakWidth*breakSelected/100;
 		breakBar.pixelInset=barInset;
 		
 		Rect lineInset=speedMaxLine.pixelInset;
 		// The cap line sits at the cap's percentage of the full width from the bar's left edge.
 		// For example, x 100, width 200 and cap 65 give x = 230.
-		lineInset.x=(float)(speedBar.pixelInset.x+speedWidth*(speedMaximum[targetDisplayedCar])/100);
+		lineInset.x=speedBar.pixelInset.x+speedWidth*speedMaximum[targetDisplayedCar]/100;
 		speedMaxLine.pixelInset=lineInset;
 		lineInset=handlingMaxLine.pixelInset;
-		lineInset.x=(float)(handlingBar.pixelInset.x+handlingWidth*(handlingMaximum[targetDisplayedCar])/100);
+		lineInset.x=handlingBar.pixelInset.x+handlingWidth*handlingMaximum[targetDisplayedCar]/100;
 		handlingMaxLine.pixelInset=lineInset;
 		lineInset=breakMaxLine.pixelInset;
-		lineInset.x=(float)(breakBar.pixelInset.x+breakWidth*(breakMaximum[targetDisplayedCar])/100);
+		lineInset.x=breakBar.pixelInset.x+breakWidth*breakMaximum[targetDisplayedCar]/100;
 		breakMaxLine.pixelInset=lineInset;
 		
-		for(int i=0;i<(vehiclesArray).Length;i++){
+		for(int i=0;i<vehiclesArray.Length;i++){
 			vehiclesArray[i].gameObject.active=false;
 			vehiclesReflectonArray[i].gameObject.active=false;
 		}
 		// currentlyDisplayedCar comes from the inspector and is 1-based. If it differs from the
 		// saved car, Update switches to the saved one on the first frame.
-		vehiclesArray[(currentlyDisplayedCar-1)].gameObject.active=true;
-		vehiclesReflectonArray[(currentlyDisplayedCar-1)].gameObject.active=true;
-		currentUpperTransform=vehiclesArray[(currentlyDisplayedCar-1)];
+		vehiclesArray[currentlyDisplayedCar-1].gameObject.active=true;
+		vehiclesReflectonArray[currentlyDisplayedCar-1].gameObject.active=true;
+		currentUpperTransform=vehiclesArray[currentlyDisplayedCar-1];
 		
 		// Integer division scales the font with screen width against a 1024 px base. For example,
 		// a 768 px wide screen gives 15.
 		int fontSize=20*Screen.width/1024;
-		speedLabel222= new AKLabel(labelPrefab,new Vector3(-Screen.width/2f+(speedBar.pixelInset.x+speedWidth)+Screen.width*0.01f,-Screen.height/2f+speedBar.pixelInset.y-Screen.width*0.005f,1),String.Format ("{0:0}", speedSelected),fontSize);
-		speedLabel222.setAnchor(TextAnchor.LowerLeft);
-		speedLabel222.setAlignment(TextAlignment.Left);
+		speedLabel= new AKLabel(labelPrefab,new Vector3(-Screen.width/2f+(speedBar.pixelInset.x+speedWidth)+Screen.width*0.01f,-Screen.height/2f+speedBar.pixelInset.y-Screen.width*0.005f,1),String.Format ("{0:0}", speedSelected),fontSize);
+		speedLabel.setAnchor(TextAnchor.LowerLeft);
+		speedLabel.setAlignment(TextAlignment.Left);
 		
-		handlingLabel222= new AKLabel(labelPrefab,new Vector3(-Screen.width/2f+(handlingBar.pixelInset.x+handlingWidth)+Screen.width*0.01f,-Screen.height/2f+handlingBar.pixelInset.y-Screen.width*0.005f,1),String.Format ("{0:0}", handlingSelected),fontSize);
-		handlingLabel222.setAnchor(TextAnchor.LowerLeft);
-		handlingLabel222.setAlignment(TextAlignment.Left);
+		handlingLabel= new AKLabel(labelPrefab,new Vector3(-Screen.width/2f+(handlingBar.pixelInset.x+handlingWidth)+Screen.width*0.01f,-Screen.height/2f+handlingBar.pixelInset.y-Screen.width*0.005f,1),String.Format ("{0:0}", handlingSelected),fontSize);
+		handlingLabel.setAnchor(TextAnchor.LowerLeft);
+		handlingLabel.setAlignment(TextAlignment.Left);
 		
-		breakLabel222= new AKLabel(labelPrefab,new Vector3(-Screen.width/2f+(breakBar.pixelInset.x+breakWidth)+Screen.width*0.01f,-Screen.height/2f+breakBar.pixelInset.y-Screen.width*0.005f,1),String.Format ("{0:0}", breakSelected),fontSize);
-		breakLabel222.setAnchor(TextAnchor.LowerLeft);
-		breakLabel222.setAlignment(TextAlignment.Left);
+		breakLabel= new AKLabel(labelPrefab,new Vector3(-Screen.width/2f+(breakBar.pixelInset.x+breakWidth)+Screen.width*0.01f,-Screen.height/2f+breakBar.pixelInset.y-Screen.width*0.005f,1),String.Format ("{0:0}", breakSelected),fontSize);
+		breakLabel.setAnchor(TextAnchor.LowerLeft);
+		breakLabel.setAlignment(TextAlignment.Left);
 		
 		cashLabel= new AKLabel(labelPrefab,new Vector3(Screen.width/2f-fontSize*6,Screen.height/2f-fontSize*3f,1),String.Format ("{0:0}", availableCash),fontSize*1.3f);
 		cashLabel.setAnchor(TextAnchor.MiddleLeft);
@@ -421,17 +421,17 @@ public class VehicleDisplayRotation : MonoBehaviour {
 		if(currentlyDisplayedCar!=targetDisplayedCar){
 			currentlyDisplayedCar=targetDisplayedCar;
 			
-			for(int i=0;i<(vehiclesArray).Length;i++){
+			for(int i=0;i<vehiclesArray.Length;i++){
 				vehiclesArray[i].gameObject.active=false;
 				vehiclesReflectonArray[i].gameObject.active=false;
 			}
-			vehiclesArray[(currentlyDisplayedCar-1)].gameObject.active=true;
-			vehiclesReflectonArray[(currentlyDisplayedCar-1)].gameObject.active=true;
-			currentUpperTransform=vehiclesArray[(currentlyDisplayedCar-1)];
+			vehiclesArray[currentlyDisplayedCar-1].gameObject.active=true;
+			vehiclesReflectonArray[currentlyDisplayedCar-1].gameObject.active=true;
+			currentUpperTransform=vehiclesArray[currentlyDisplayedCar-1];
 			PlayerPrefs.SetInt("selectedCar",targetDisplayedCar);
-			speedSelected=(float)PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
-			handlingSelected=(float)PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
-			breakSelected=(float)PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
+			speedSelected=PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
+			handlingSelected=PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
+			breakSelected=PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
 			
 			upgradePrice[1]=(int)(((speedSelected-speedPercent[targetDisplayedCar])/5+1)*500);
 			upgradePrice[2]=(int)(((handlingSelected-handlingPercent[targetDisplayedCar])/5+1)*500);
@@ -441,26 +441,26 @@ public class VehicleDisplayRotation : MonoBehaviour {
 			if(breakSelected>=breakMaximum[targetDisplayedCar])upgradePrice[3]=-1;
 			
 			Rect barInset=speedBar.pixelInset;
-			barInset.width=((float)(speedWidth*speedSelected/100));
+			barInset.width=speedWidth*speedSelected/100;
 			speedBar.pixelInset=barInset;
 			barInset=handlingBar.pixelInset;
-			barInset.width=((float)(handlingWidth*handlingSelected/100));
+			barInset.width=handlingWidth*handlingSelected/100;
 			handlingBar.pixelInset=barInset;
 			barInset=breakBar.pixelInset;
-			barInset.width=((float)(breakWidth*breakSelected/100));
+			barInset.width=breakWidth*breakSelected/100;
 			breakBar.pixelInset=barInset;
-			speedLabel222.setString(String.Format ("{0:0}", speedSelected));
-			handlingLabel222.setString(String.Format ("{0:0}", handlingSelected));
-			breakLabel222.setString(String.Format ("{0:0}", breakSelected));
+			speedLabel.setString(String.Format ("{0:0}", speedSelected));
+			handlingLabel.setString(String.Format ("{0:0}", handlingSelected));
+			breakLabel.setString(String.Format ("{0:0}", breakSelected));
 			
 			Rect lineInset=speedMaxLine.pixelInset;
-			lineInset.x=(float)(speedBar.pixelInset.x+speedWidth*(speedMaximum[targetDisplayedCar])/100);
+			lineInset.x=speedBar.pixelInset.x+speedWidth*speedMaximum[targetDisplayedCar]/100;
 			speedMaxLine.pixelInset=lineInset;
 			lineInset=handlingMaxLine.pixelInset;
-			lineInset.x=(float)(handlingBar.pixelInset.x+handlingWidth*(handlingMaximum[targetDisplayedCar])/100);
+			lineInset.x=handlingBar.pixelInset.x+handlingWidth*handlingMaximum[targetDisplayedCar]/100;
 			handlingMaxLine.pixelInset=lineInset;
 			lineInset=breakMaxLine.pixelInset;
-			lineInset.x=(float)(breakBar.pixelInset.x+breakWidth*(breakMaximum[targetDisplayedCar])/100);
+			lineInset.x=breakBar.pixelInset.x+breakWidth*breakMaximum[targetDisplayedCar]/100;
 			breakMaxLine.pixelInset=lineInset;
 			
 			selectedColour=PlayerPrefs.GetInt("selectedColour"+String.Format ("{0:0}",targetDisplayedCar),1);
@@ -571,9 +571,9 @@ public class VehicleDisplayRotation : MonoBehaviour {
 			if(currentPurchase ==4){//buying an upgrade
 				// Stats are reread from storage so the +5 is added to the saved value rather than
 				// to a stale field.
-				speedSelected=(float)PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
-				handlingSelected=(float)PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
-				breakSelected=(float)PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
+				speedSelected=PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
+				handlingSelected=PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
+				breakSelected=PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
 				switch (selectedUpgrade){
 				case 1:
 					PlayerPrefs.SetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)(speedSelected+5));
@@ -589,9 +589,9 @@ public class VehicleDisplayRotation : MonoBehaviour {
 				// The cost is subtracted after the stat write, using the price shown in the alert.
 				// The prices are then recomputed from the new stat.
 				PlayerPrefs.SetInt("availableCash",PlayerPrefs.GetInt("availableCash")-upgradePrice[selectedUpgrade]);
-				speedSelected=(float)PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
-				handlingSelected=(float)PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
-				breakSelected=(float)PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
+				speedSelected=PlayerPrefs.GetInt("speedPercernt"+String.Format ("{0:0}",targetDisplayedCar),(int)speedPercent[targetDisplayedCar]);
+				handlingSelected=PlayerPrefs.GetInt("handlingPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)handlingPercent[targetDisplayedCar]);
+				breakSelected=PlayerPrefs.GetInt("breakPercent"+String.Format ("{0:0}",targetDisplayedCar),(int)breakPercent[targetDisplayedCar]);
 				upgradePrice[1]=(int)(((speedSelected-speedPercent[targetDisplayedCar])/5+1)*500);
 				upgradePrice[2]=(int)(((handlingSelected-handlingPercent[targetDisplayedCar])/5+1)*500);
 				upgradePrice[3]=(int)(((breakSelected-breakPercent[targetDisplayedCar])/5+1)*500);
@@ -602,17 +602,17 @@ public class VehicleDisplayRotation : MonoBehaviour {
 				
 				
 				Rect barInset=speedBar.pixelInset;
-				barInset.width=((float)(speedWidth*speedSelected/100));
+				barInset.width=speedWidth*speedSelected/100;
 				speedBar.pixelInset=barInset;
 				barInset=handlingBar.pixelInset;
-				barInset.width=((float)(handlingWidth*handlingSelected/100));
+				barInset.width=handlingWidth*handlingSelected/100;
 				handlingBar.pixelInset=barInset;
 				barInset=breakBar.pixelInset;
-				barInset.width=((float)(breakWidth*breakSelected/100));
+				barInset.width=breakWidth*breakSelected/100;
 				breakBar.pixelInset=barInset;
-				speedLabel222.setString(String.Format ("{0:0}", speedSelected));
-				handlingLabel222.setString(String.Format ("{0:0}", handlingSelected));
-				breakLabel222.setString(String.Format ("{0:0}", breakSelected));
+				speedLabel.setString(String.Format ("{0:0}", speedSelected));
+				handlingLabel.setString(String.Format ("{0:0}", handlingSelected));
+				breakLabel.setString(String.Format ("{0:0}", breakSelected));
 				 
 				updateCash();
 				// Clearing selectedUpgrade stops the upgrade alert from opening again on the next
@@ -800,12 +800,12 @@ public class VehicleDisplayRotation : MonoBehaviour {
 	
 	
 	public void OnMouseDown  (){
-		Vector3 currPoint = (Vector3)new Vector2(Input.mousePosition.x,Input.mousePosition.y);
+		Vector3 currPoint = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
 		prevPoint = currPoint;
 	}
 	
    	public void OnMouseDrag (){
-		Vector3 currPoint = (Vector3)new Vector2(Input.mousePosition.x,Input.mousePosition.y);
+		Vector3 currPoint = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
 		// Horizontal drag turns the car by one fifth of the pixel distance, capped at ±5 degrees
 		// per frame. For example, a 20 px drag turns it 4 degrees.
 		speed = (prevPoint.x-currPoint.x)/5;
