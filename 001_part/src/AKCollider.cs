@@ -19,12 +19,12 @@ public struct AKCollider
     /// </summary>
     public bool isCollidingWith(AKCollider other)
     {
-        Vector3 vector = new Vector3((this.position.x - other.position.x), (this.position.y - other.position.y), (this.position.z - other.position.z));
-        vector = new Vector3(((vector.x >= 0) ? vector.x : -vector.x), ((vector.y >= 0) ? vector.y : -vector.y), ((vector.z >= 0) ? vector.z : -vector.z));
-        Vector3 vector2 = new Vector3(((this.boundSize.x + other.boundSize.x) / 2f), ((this.boundSize.y + other.boundSize.y) / 2f), ((this.boundSize.z + other.boundSize.z) / 2f));
+        Vector3 distance = new Vector3(this.position.x - other.position.x, this.position.y - other.position.y, this.position.z - other.position.z);
+        distance = new Vector3((distance.x >= 0) ? distance.x : -distance.x, (distance.y >= 0) ? distance.y : -distance.y, (distance.z >= 0) ? distance.z : -distance.z);
+        Vector3 reach = new Vector3((this.boundSize.x + other.boundSize.x) / 2f, (this.boundSize.y + other.boundSize.y) / 2f, (this.boundSize.z + other.boundSize.z) / 2f);
 
         // Inclusive, so boxes that only touch count as colliding.
-        if (vector.x <= vector2.x && vector.y <= vector2.y && vector.z <= vector2.z)
+        if (distance.x <= reach.x && distance.y <= reach.y && distance.z <= reach.z)
         {
             return true;
         }

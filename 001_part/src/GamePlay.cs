@@ -1202,7 +1202,6 @@ public class GamePlay : MonoBehaviour
             }
             road_111.position = new Vector3(road_222.position.x, road_222.position.y, road_222.position.z + 220);
         }
-        BossManager boss;
         if (road_222.position.z < -220)
         {
             if (roadChangeFlag == 1)
@@ -1210,7 +1209,7 @@ public class GamePlay : MonoBehaviour
                 Destroy(road_222.gameObject);
                 road_222 = (Transform)Instantiate(roadPrefab_wtr1, new Vector3(0, 0, -42), Quaternion.identity);
                 bossesArray[(currentLevel - 1)].active = true;
-                boss =
+                BossManager boss =
                     (BossManager) bossesArray[(currentLevel - 1)].gameObject.GetComponent(typeof(BossManager));
                 boss.shouldLaunch = 1;
                 roadChangeFlag = 2;
